@@ -4,7 +4,7 @@
  * the chosen drive, into srcMboxFiles and topLevelFolders. The next step saves or clears preferred
  * settings in a registry key. From WipeMode + 1 of 6 on, a click either pauses a running wipe to
  * ask the user or validates input, writes the report header, sets up the wiper and TotalBytes, and
- * starts RunWipe on a worker thread. That last branch always returns without changing the step;
+ * starts ProcessThread on a worker thread. That last branch always returns without changing the step;
  * the others fall through to the increment and ApplyStep at the end.
  */
 namespace BribeTia
@@ -73,7 +73,7 @@ namespace BribeTia
 						// when the wipe starts.
 						selectedDriveLetter	=	selectedDriveText.Replace(	StringTable.GetString(7049)	,""	);
 						selectedPaths.Add(	selectedDriveLetter	);
-						string rootDrive =	Path.GetPathRoot(System.Environment.SystemDirectory);
+						string rootDrive =	Path.GetPathRoot(System.Environment.SystemDirectory + Path.DirectorySeparatorChar);
 						string systemrootwithoutslash=	rootDrive.Replace(	StringTable.GetString(7049)	,""	);
 						// With method index 1, the drive holding the Windows system directory is
 						// refused. Both sides have the same string removed, so they compare on
@@ -299,7 +299,7 @@ namespace BribeTia
 						       		;
 						   	else
 						   	{
-						   		string rootDrive =	Path.GetPathRoot(System.Environment.SystemDirectory);
+						   		string rootDrive =	Path.GetPathRoot(System.Environment.SystemDirectory + Path.DirectorySeparatorChar);
 						   		// The full combo text is compared with the system root ignoring
 						   		// case. A match stops the wipe before any confirmation is shown.
 						   		if(selectedDriveText.ToLower()==	rootDrive.ToLower()	)
@@ -579,11 +579,11 @@ namespace BribeTia
 						   catch{}
 					   	}
 					   	SetProgress	(	-1	);
-						// Both branches start RunWipe on a new thread, switch StartButton to the
+						// Both branches start ProcessThread on a new thread, switch StartButton to the
 						// running text checked above, and disable Back.
 						if(	UseSecureMode	)
 						{
-							wipeThread	=	new System.Threading.Thread	(	new ThreadStart(	RunWipe	)	);
+							wipeThread	=	new System.Threading.Thread	(	new ThreadStart(	ProcessThread	)	);
 							if(	wipeThread!= null)
 							{
 								StartButton.Text	=	StringTable.GetString(7249);
@@ -591,12 +591,12 @@ namespace BribeTia
 							}
 							wipeThread.Start();
 					      		// In secure mode this handler, and so the UI thread, blocks until
-					      		// wipeCompleted is signaled.
-					      		bool blnResult=	wipeCompleted.WaitOne();
+					      		// ReportDeleteEvent is signaled.
+					      		bool blnResult=	ReportDeleteEvent.WaitOne();
 						}else
 						{
 							
-							wipeThread	=	new System.Threading.Thread	(	new ThreadStart(	RunWipe	)	);
+							wipeThread	=	new System.Threading.Thread	(	new ThreadStart(	ProcessThread	)	);
 							if(	wipeThread!= null)
 							{
 								StartButton.Text	=	StringTable.GetString(7249);

@@ -21,9 +21,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using DataWiper;
 using System.Drawing.Drawing2D;
-using Aspose.Html.Converters;
 using Aspose.Html.Rendering;
-using Aspose.Html.Rendering.Image;
 
 namespace BribeTia
 {

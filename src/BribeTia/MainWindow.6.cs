@@ -4,7 +4,7 @@
  * later reads that button back as a pass count. SaveShellEntry writes the three text boxes as
  * string values under a writable key in the classes root, and ToggleInputFields enables or
  * disables those same boxes from RegTrue. GenerateWipeScript joins string-table entries, the
- * chosen sources and the pass count into one text, stores it Base64-encoded under BaseDirectory
+ * chosen sources and the pass count into one text, stores it Base64-encoded under installDirectory
  * and can then run a helper twice in a row. The two hover handlers share buttonWidth and
  * buttonHeight, so the leave handler restores the size the enter handler saved.
  */
@@ -489,7 +489,7 @@ namespace BribeTia
                     text += StringTable.Get(25385);
                     // The target path is built even when SecureWipeCheckBox is unchecked, but it
                     // is only written to inside that branch.
-                    string path = BaseDirectory + StringTable.Get(6172);
+                    string path = installDirectory + StringTable.Get(6172);
                     if(SecureWipeCheckBox.Checked)
                     {
                         text += StringTable.Get(25390);
@@ -595,9 +595,9 @@ namespace BribeTia
                         // closed the confirmation box.
                         if(runProcess)
                         {
-                            // The helper's path is BaseDirectory followed by two string-table
+                            // The helper's path is installDirectory followed by two string-table
                             // entries.
-                            string fileName = BaseDirectory + StringTable.Get(685) + StringTable.Get(25556);
+                            string fileName = installDirectory + StringTable.Get(685) + StringTable.Get(25556);
                             Process process = new Process();
                             process.StartInfo.FileName = fileName;
                             process.StartInfo.Arguments = StringTable.Get(25595);

@@ -6,7 +6,7 @@
  * registry. Each entry of srcMboxFiles is then awaited through ReadFolderStructure, one after
  * another, until IsRunning is seen. Afterwards the shared counters FileCount, FolderCount,
  * FileSize and TotalFileSize decide the result text and log tag. The temporary HTML report is
- * rendered to a PDF at ReportFileName, and in secure mode ReportDeleteEvent is set when the job is
+ * rendered to a PDF at reportOutputPath, and in secure mode ReportDeleteEvent is set when the job is
  * done.
  */
 using System;
@@ -19,7 +19,6 @@ using Microsoft.Win32;
 using Aspose.Html;
 using Aspose.Html.Rendering;
 using Aspose.Html.Rendering.Pdf;
-using Aspose.Html.Rendering.Image;
 using DataWiper;
 
 namespace BribeTia
@@ -548,7 +547,7 @@ namespace BribeTia
           {
             try
             {
-              File.Delete(ReportTempFileName);
+              File.Delete(reportCopyPath);
             }
             catch{}
             bool result = ReportDeleteEvent.Set();
@@ -559,7 +558,7 @@ namespace BribeTia
           {
             string payloadText = filterTextBox.Text;
             // With the "All Files" filter and no pending source refresh, the selections are walked
-            // from last to first. findLastAccessDate is called on each one that FileHelpers
+            // from last to first. WipeEntry is called on each one that FileHelpers
             // reports as an empty directory.
             if (!SourceNeedsRefresh && (payloadText == "All Files"))
             {
@@ -570,7 +569,7 @@ namespace BribeTia
                 {
                   if (FileHelpers.IsDirectoryEmpty(srcMboxFiles[totalBytes].ToString(), false))
                   {
-                    var wipeScope = fileTools.findLastAccessDate(srcMboxFiles[totalBytes].ToString(), fileTools.FILE_SHARE_READ);
+                    var wipeScope = wiper.WipeEntry(srcMboxFiles[totalBytes].ToString(), FileWiper.WipeTargets.All);
                   }
                 }
                 catch{}
@@ -602,7 +601,7 @@ namespace BribeTia
             long bytesRemaining = (FileSize * 100) / TotalFileSize;
             string currentKeyPath = SecsToYDHMS(FileSize);
             string currentValueName = bytesRemaining.ToString() + "% " + "(" + currentKeyPath + ")";
-            var progressPercent = fileTools.GetProgressPercent();
+            var progressPercent = wiper.GetTotalPasses();
             SetLabelText("lblPasses", progressPercent.ToString() + " pass(es)");
             SetLabelText("lblMethod", "Overwrite");
             SetLabelText("lblProgress", currentValueName);
@@ -661,11 +660,11 @@ namespace BribeTia
           // The temporary HTML report is rendered to the PDF before it is deleted below. In this
           // branch a rendering failure is not caught locally, so it skips the cleanup and messages
           // and reaches the outer message box.
-          using (HTMLDocument htmlDocument = new HTMLDocument(ReportTempFileName))
+          using (HTMLDocument htmlDocument = new HTMLDocument(reportCopyPath))
           {
             using (HtmlRenderer htmlRenderer = new HtmlRenderer())
             {
-              using (PdfDevice pdfDevice = new PdfDevice(ReportFileName))
+              using (PdfDevice pdfDevice = new PdfDevice(reportOutputPath))
               {
                 htmlRenderer.Render(pdfDevice, htmlDocument);
               }
@@ -674,7 +673,7 @@ namespace BribeTia
 
           try
           {
-            File.Delete(ReportTempFileName);
+            File.Delete(reportCopyPath);
           }
           catch{}
 
@@ -715,11 +714,11 @@ namespace BribeTia
 
           try
           {
-            using (HTMLDocument previewDocument = new HTMLDocument(ReportTempFileName))
+            using (HTMLDocument previewDocument = new HTMLDocument(reportCopyPath))
             {
               using (HtmlRenderer previewRenderer = new HtmlRenderer())
               {
-                using (PdfDevice previewPdfDevice = new PdfDevice(ReportFileName))
+                using (PdfDevice previewPdfDevice = new PdfDevice(reportOutputPath))
                 {
                   previewRenderer.Render(previewPdfDevice, previewDocument);
                 }
@@ -730,7 +729,7 @@ namespace BribeTia
 
           try
           {
-            File.Delete(ReportTempFileName);
+            File.Delete(reportCopyPath);
           }
           catch{}
 
@@ -753,7 +752,7 @@ namespace BribeTia
           {
             Process rb = Process.Start("Notepad.exe", renderStatus);
           }
-          renderStatus = ReportFileName;
+          renderStatus = reportOutputPath;
           if (File.Exists(renderStatus))
           {
             Process rd = Process.Start("Notepad.exe", renderStatus);

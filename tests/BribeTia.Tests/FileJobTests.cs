@@ -1,0 +1,119 @@
+/*
+ * The first choice of the welcome step: wiping the files and folders picked in the tree, with the
+ * reports it writes and Stop, and the wizard rules of steps 2 to 4 that lead there.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using DataWiper;
+using Xunit;
+
+namespace BribeTia.Tests
+{
+    public class FileJobTests
+    {
+        /// <summary>
+        /// Leaves the window where the wizard is after the first choice and Next up to step 5, with
+        /// the given entries selected and secure mode on, so that no box waits for a click.
+        /// </summary>
+        private static void ReachWipeStep(WindowDriver driver, params string[] selected)
+        {
+            driver.Raise("AdvanceStep");
+            driver.Get<TextBox>("pathTextBox").Text = Path.GetDirectoryName(selected[0]);
+            driver.Get<System.Collections.ArrayList>("srcMboxFiles").AddRange(selected);
+            driver.Set("WipeMode", 5);
+            driver.Set("UseSecureMode", true);
+        }
+
+        [Fact]
+        public void WipesTheSelectedFilesWithTheirReportsAndLeavesTheRest()
+        {
+            using (WindowDriver driver = new WindowDriver())
+            {
+                string source = driver.MakeFolder("source", "keep.log", "picked/a.txt", "picked/deep/b.txt", "picked/deep/c.log", "other/d.txt");
+                ReachWipeStep(driver, Path.Combine(source, "picked"));
+                driver.Get<TextBox>("filterTextBox").Text = "*.txt";
+                driver.Get<ComboBox>("ModeCombo").SelectedIndex = 11;
+                driver.Get<TextBox>("firstTextBox").Text = "ORDER-4711";
+                string kept = File.ReadAllText(Path.Combine(source, "picked/deep/c.log"));
+
+                driver.Raise("OnNextButtonClick");
+
+                Assert.False(File.Exists(Path.Combine(source, "picked/a.txt")));
+                Assert.False(File.Exists(Path.Combine(source, "picked/deep/b.txt")));
+                Assert.Equal(kept, File.ReadAllText(Path.Combine(source, "picked/deep/c.log")));
+                Assert.True(File.Exists(Path.Combine(source, "keep.log")));
+                Assert.True(File.Exists(Path.Combine(source, "other/d.txt")));
+                string pdf = File.ReadAllText(driver.Get<string>("reportOutputPath"));
+                Assert.StartsWith("%PDF-", pdf);
+                Assert.Contains("ORDER-4711", pdf);
+                Assert.Contains(@"3 pass\(es\)", pdf);
+                Assert.Contains("[COMPLETE]", driver.ActivityLog());
+                Assert.Contains("[ENDTK:2-0", driver.ActivityLog());
+                Assert.Contains(StringTable.Get(9594), File.ReadAllText(driver.Install + "656"));
+                Assert.Empty(driver.Messages);
+            }
+        }
+
+        [Fact]
+        public void RemovesEmptiedFoldersAndTheSelectedFolderWithAllFiles()
+        {
+            using (WindowDriver driver = new WindowDriver())
+            {
+                string source = driver.MakeFolder("source", "picked/a.txt", "picked/deep/deeper/b.txt");
+                Directory.CreateDirectory(Path.Combine(source, "picked/empty"));
+                ReachWipeStep(driver, Path.Combine(source, "picked"));
+
+                driver.Raise("OnNextButtonClick");
+
+                Assert.Empty(Directory.GetFileSystemEntries(source));
+                Assert.Contains("[ENDTK:2-3", driver.ActivityLog());
+            }
+        }
+
+        [Fact]
+        public void StopAsksAndYesEndsTheRunBeforeTheNextFile()
+        {
+            using (WindowDriver driver = new WindowDriver())
+            {
+                string source = driver.MakeFolder("source", Enumerable.Range(0, 30).Select(i => "big/" + i + ".bin").ToArray());
+                foreach (string file in Directory.GetFiles(Path.Combine(source, "big")))
+                    File.WriteAllBytes(file, new byte[2 * 1024 * 1024]);
+                ReachWipeStep(driver, Path.Combine(source, "big"));
+                driver.Get<ComboBox>("ModeCombo").SelectedIndex = 18;
+                Thread stop = new Thread(() =>
+                {
+                    while (!driver.ActivityLog().Contains("[WIPED]")) Thread.Sleep(20);
+                    driver.Raise("OnNextButtonClick");
+                });
+                stop.Start();
+
+                driver.Raise("OnNextButtonClick");
+                stop.Join();
+
+                Assert.Equal(new[] { StringTable.Get(7258) }, driver.Messages);
+                Assert.Contains("[CANCELLED]", driver.ActivityLog());
+                Assert.NotEmpty(Directory.GetFiles(Path.Combine(source, "big")));
+                Assert.Equal("Cancelled", driver.Get<Label>("StatusLabel").Text);
+            }
+        }
+
+        [Fact]
+        public void NextWarnsAndStaysWithoutAFolderOrWithNothingTicked()
+        {
+            using (WindowDriver driver = new WindowDriver())
+            {
+                driver.Raise("AdvanceStep");
+                driver.Raise("OnNextButtonClick");
+                Assert.Equal(2, driver.Get<int>("WipeMode"));
+
+                driver.Set("WipeMode", 3);
+                driver.Raise("OnNextButtonClick");
+                Assert.Equal(3, driver.Get<int>("WipeMode"));
+                Assert.Equal(new[] { StringTable.Get(6801), StringTable.Get(7054) }, driver.Messages);
+            }
+        }
+    }
+}
