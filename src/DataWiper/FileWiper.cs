@@ -376,14 +376,14 @@ namespace DataWiper
             // Encoding.Default is the system's ANSI code page, so the byte count can differ from
             // text.Length for characters outside that page.
             byte[] textBytes = System.Text.Encoding.Default.GetBytes(text);   // convert string into byte array
-            // In low-memory mode the buffer is not resized here and keeps the length left by the
-            // previous fill.
+            // The buffer starts at BufferSize, as for the other fills. In low-memory mode it keeps
+            // that length rather than a multiple of the text length.
+            ResizeBuffer(this.BufferSize);
             if (LowMemoryMode == false)
             // resize our buffer so that its size is a multiple of the text length
             {
                 // Skipped when padding is off or the text has a single character. The buffer then
-                // keeps its current length, and the last copy of the text can be cut short at the
-                // end.
+                // keeps BufferSize, and the last copy of the text can be cut short at the end.
                 if (this.useDataPadding && text.Length > 1)
                 {
                     // The integer division happens before the cast, so h is the count of whole

@@ -14,26 +14,13 @@ namespace BribeTia.Tests
 {
     public class FileJobTests
     {
-        /// <summary>
-        /// Leaves the window where the wizard is after the first choice and Next up to step 5, with
-        /// the given entries selected and secure mode on, so that no box waits for a click.
-        /// </summary>
-        private static void ReachWipeStep(WindowDriver driver, params string[] selected)
-        {
-            driver.Raise("AdvanceStep");
-            driver.Get<TextBox>("pathTextBox").Text = Path.GetDirectoryName(selected[0]);
-            driver.Get<System.Collections.ArrayList>("srcMboxFiles").AddRange(selected);
-            driver.Set("WipeMode", 5);
-            driver.Set("UseSecureMode", true);
-        }
-
         [Fact]
         public void WipesTheSelectedFilesWithTheirReportsAndLeavesTheRest()
         {
             using (WindowDriver driver = new WindowDriver())
             {
                 string source = driver.MakeFolder("source", "keep.log", "picked/a.txt", "picked/deep/b.txt", "picked/deep/c.log", "other/d.txt");
-                ReachWipeStep(driver, Path.Combine(source, "picked"));
+                driver.ReachFileWipeStep(Path.Combine(source, "picked"));
                 driver.Get<TextBox>("filterTextBox").Text = "*.txt";
                 driver.Get<ComboBox>("ModeCombo").SelectedIndex = 11;
                 driver.Get<TextBox>("firstTextBox").Text = "ORDER-4711";
@@ -64,7 +51,7 @@ namespace BribeTia.Tests
             {
                 string source = driver.MakeFolder("source", "picked/a.txt", "picked/deep/deeper/b.txt");
                 Directory.CreateDirectory(Path.Combine(source, "picked/empty"));
-                ReachWipeStep(driver, Path.Combine(source, "picked"));
+                driver.ReachFileWipeStep(Path.Combine(source, "picked"));
 
                 driver.Raise("OnNextButtonClick");
 
@@ -81,7 +68,7 @@ namespace BribeTia.Tests
                 string source = driver.MakeFolder("source", Enumerable.Range(0, 30).Select(i => "big/" + i + ".bin").ToArray());
                 foreach (string file in Directory.GetFiles(Path.Combine(source, "big")))
                     File.WriteAllBytes(file, new byte[2 * 1024 * 1024]);
-                ReachWipeStep(driver, Path.Combine(source, "big"));
+                driver.ReachFileWipeStep(Path.Combine(source, "big"));
                 driver.Get<ComboBox>("ModeCombo").SelectedIndex = 18;
                 Thread stop = new Thread(() =>
                 {

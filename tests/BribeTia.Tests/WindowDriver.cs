@@ -69,6 +69,19 @@ namespace BribeTia.Tests
         }
 
         /// <summary>
+        /// Leaves the window where the wizard is after the first choice and Next up to step 5, with
+        /// the given entries selected and secure mode on, so that no box waits for a click.
+        /// </summary>
+        public void ReachFileWipeStep(params string[] selected)
+        {
+            Raise("AdvanceStep");
+            Get<TextBox>("pathTextBox").Text = Path.GetDirectoryName(selected[0]);
+            Get<System.Collections.ArrayList>("srcMboxFiles").AddRange(selected);
+            Set("WipeMode", 5);
+            Set("UseSecureMode", true);
+        }
+
+        /// <summary>
         /// A folder below this driver's folder holding the given files, each with its text.
         /// </summary>
         public string MakeFolder(string name, params string[] files)
@@ -96,9 +109,9 @@ namespace BribeTia.Tests
                 Thread.Sleep(50);
                 foreach (Form box in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    if (box is MainWindow || !box.IsHandleCreated || !box.Visible || !answered.Add(box)) continue;
+                    if (box is MainWindow || !box.IsHandleCreated || !box.Visible) continue;
                     FieldInfo text = box.GetType().GetField("msgbox_text", Members);
-                    lock (Messages) Messages.Add(text == null ? box.Text : (string)text.GetValue(box));
+                    if (answered.Add(box)) lock (Messages) Messages.Add(text == null ? box.Text : (string)text.GetValue(box));
                     try { box.Invoke(new MethodInvoker(() => box.DialogResult = Answer)); }
                     catch (Exception) { }
                 }
