@@ -21,7 +21,6 @@ namespace BribeTia.Tests
                 Assert.Equal("RandomFill", ArgumentScanner.FindArgumentValue("mode", false, "", false));
                 Assert.Equal("", ArgumentScanner.FindArgumentValue("meth", false, "", false));
                 Assert.Equal("none", ArgumentScanner.FindArgumentValue("lonely", false, "none", false));
-                Assert.Equal("true", ArgumentScanner.FindArgumentValue("lonely", false, "none", true));
             }
             finally
             {

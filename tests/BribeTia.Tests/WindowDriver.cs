@@ -99,7 +99,9 @@ namespace BribeTia.Tests
         public string ActivityLog()
         {
             string log = Install + @"\BribeTia_Reports.log";
-            return File.Exists(log) ? File.ReadAllText(log) : "";
+            if (!File.Exists(log)) return "";
+            using (StreamReader reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd();
         }
 
         private void AnswerModalBoxes()
