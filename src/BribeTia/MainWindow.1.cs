@@ -266,20 +266,21 @@ namespace BribeTia
         }
 
         /// <summary>
-        /// Lists in logBox what the run will wipe: the drive, each selected file, and the files of
-        /// each selected folder that pass the step-3 options. True when anything is listed.
+        /// Lists in logBox, once each, what the run will wipe: the drive, each selected file, and the
+        /// files of each selected folder that pass the step-3 options. True when anything is listed.
         /// </summary>
         private bool LoadTargets()
         {
             logBox.Clear();
+            HashSet<string> listed = new HashSet<string>();
             foreach (object item in srcMboxFiles)
             {
                 string entry = item.ToString();
                 try
                 {
                     if (!allDisksCheckBox.Checked && Directory.Exists(entry))
-                        foreach (string file in SelectedFiles(entry)) logBox.AppendText(file + Environment.NewLine);
-                    else
+                        foreach (string file in SelectedFiles(entry)) { if (listed.Add(file)) logBox.AppendText(file + Environment.NewLine); }
+                    else if (listed.Add(entry))
                         logBox.AppendText(entry + Environment.NewLine);
                 }
                 catch (Exception) { }
@@ -375,8 +376,8 @@ namespace BribeTia
 
         /// <summary>
         /// Overwrites TotalBytes of the device, or fills its free space: a new file there grows one
-        /// WipeStream block at a time until TotalBytes are written or the drive is full, and is then
-        /// deleted.
+        /// WipeStream block at a time until TotalBytes are written or the drive is full, is flushed
+        /// to the device and is then deleted.
         /// </summary>
         private void WipeDrive(string drive, uint bytesPerSector)
         {
@@ -408,6 +409,7 @@ namespace BribeTia
                 }
                 finally
                 {
+                    stream.Flush(true);
                     stream.Close();
                     File.Delete(fillFile);
                 }

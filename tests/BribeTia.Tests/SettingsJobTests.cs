@@ -215,10 +215,8 @@ namespace BribeTia.Tests
                 Assert.Equal(new[] { Path.Combine(source, "picked"), Path.Combine(source, "picked", "deep") },
                     driver.Get<System.Collections.ArrayList>("srcMboxFiles").Cast<string>().OrderBy(path => path));
                 Assert.Equal(new[] { "picked" }, driver.Get<System.Collections.Generic.List<string>>("topLevelFolders"));
-                string listed = driver.Get<RichTextBox>("logBox").Text;
-                Assert.Contains(Path.Combine(source, "picked", "a.txt"), listed);
-                Assert.Contains(Path.Combine(source, "picked", "deep", "b.txt"), listed);
-                Assert.DoesNotContain("c.txt", listed);
+                Assert.Equal(new[] { Path.Combine(source, "picked", "a.txt"), Path.Combine(source, "picked", "deep", "b.txt") },
+                    driver.Get<RichTextBox>("logBox").Lines.Where(line => line.Length > 0).OrderBy(line => line));
             }
         }
     }
