@@ -59,7 +59,6 @@ namespace BribeTia.Tests
         public void CustomerDetailsAreSavedOnlyWhenAllThreeAreGivenAndComeBackAtStart()
         {
             using (WindowDriver driver = new WindowDriver())
-            using (WindowDriver restarted = new WindowDriver())
             {
                 driver.Call("LoadConfiguration");
                 driver.Get<CheckBox>("RegTrue").Checked = true;
@@ -76,10 +75,14 @@ namespace BribeTia.Tests
                 Assert.Equal(new[] { StringTable.Get(25297) }, driver.Messages);
                 Assert.False(driver.Get<CheckBox>("RegTrue").Checked);
                 Assert.All(boxes, box => Assert.False(box.Enabled));
-                restarted.Set("registryKeyPath", driver.RegistryKey);
-                restarted.Call("LoadConfiguration");
-                Assert.Equal(new[] { "ORDER-1", "it@acme.example", "ACME" },
-                    new[] { "firstTextBox", "secondTextBox", "thirdTextBox" }.Select(name => restarted.Get<TextBox>(name).Text));
+                // Made only now, so that its answerer cannot take the box raised by driver's window.
+                using (WindowDriver restarted = new WindowDriver())
+                {
+                    restarted.Set("registryKeyPath", driver.RegistryKey);
+                    restarted.Call("LoadConfiguration");
+                    Assert.Equal(new[] { "ORDER-1", "it@acme.example", "ACME" },
+                        new[] { "firstTextBox", "secondTextBox", "thirdTextBox" }.Select(name => restarted.Get<TextBox>(name).Text));
+                }
             }
         }
 
