@@ -103,6 +103,11 @@ namespace BribeTia
         /// Set by ProcessThread in secure mode when the run is over.
         /// </summary>
         private AutoResetEvent ReportDeleteEvent = new AutoResetEvent(false);
+        /// <summary>
+        /// Reset while the stop question is open: the wipe waits on it before each entry, file and
+        /// free-space block.
+        /// </summary>
+        private ManualResetEvent wipeResumed = new ManualResetEvent(true);
 
         /// <summary>
         /// Native export that overwrites size bytes of the drive, one sector at a time, with the
@@ -331,6 +336,7 @@ namespace BribeTia
                 {
                     foreach (string file in SelectedFiles(path))
                     {
+                        wipeResumed.WaitOne();
                         if (IsRunning) break;
                         WipeSelectedFile(file);
                     }
@@ -401,7 +407,7 @@ namespace BribeTia
                 FileStream stream = new FileStream(fillFile, FileMode.CreateNew, FileAccess.Write, FileShare.None);
                 try
                 {
-                    while (written < TotalBytes && !IsRunning && wiper.WipeStream(ref stream) == FileWiper.WipeResult.Success)
+                    while (written < TotalBytes && wipeResumed.WaitOne() && !IsRunning && wiper.WipeStream(ref stream) == FileWiper.WipeResult.Success)
                     {
                         written = Math.Min(stream.Position, TotalBytes);
                         ShowTotalSize(drive, written);

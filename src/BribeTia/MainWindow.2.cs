@@ -196,6 +196,7 @@ namespace BribeTia
 						try{rkey.DeleteValue(	StringTable.GetString(7236)	);}
 						catch{}
 					}
+					rkey.Close();
 				}
 			}
 			else if(	WipeMode + 1 >= 6	)
@@ -203,12 +204,12 @@ namespace BribeTia
 				try
 				{
 					// StartButton gets this text only when a wipe thread is started below. A click
-					// at that point suspends the worker during the question, sets IsRunning from
-					// the Yes or No answer, and then resumes it.
+					// at that point pauses the worker at its next file or block during the
+					// question, sets IsRunning from the Yes or No answer, and then lets it go on.
 					if(	StartButton.Text == StringTable.GetString(7249)	)
 					{
 						if(	wipeThread!= null	)
-							wipeThread.Suspend();
+							wipeResumed.Reset();
 						string message = StringTable.GetString(7258);
 						MessageBoxButtons buttons = MessageBoxButtons.YesNo;
 						DialogResult result = MessageBox.Show(message,Caption, buttons, MessageBoxIcon.Question);
@@ -217,7 +218,7 @@ namespace BribeTia
 						else
 							 IsRunning = false;
 						if(	wipeThread!= null	)
-							wipeThread.Resume();
+							wipeResumed.Set();
 					}
 					else
 					{
@@ -590,9 +591,11 @@ namespace BribeTia
 								backButton.Enabled=false;
 							}
 							wipeThread.Start();
-					      		// In secure mode this handler, and so the UI thread, blocks until
-					      		// ReportDeleteEvent is signaled.
-					      		bool blnResult=	ReportDeleteEvent.WaitOne();
+					      		// In secure mode this handler waits until ReportDeleteEvent is signaled,
+					      		// handling the window's messages meanwhile, so that the worker's Invoke
+					      		// calls still run on the UI thread.
+					      		while(	!ReportDeleteEvent.WaitOne(50)	)
+					      			Application.DoEvents();
 						}else
 						{
 							

@@ -146,7 +146,7 @@ namespace BribeTia
                                 {
                                     if ((attr & FileAttributes.Directory) == FileAttributes.Directory)
                                     {
-                                        string[] ListAllFiles = new string[Controls.Count];
+                                        string[] ListAllFiles = new string[0];
                                         if (requireFilesCheckBox.Checked)
                                         {
                                             try

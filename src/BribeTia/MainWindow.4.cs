@@ -540,10 +540,10 @@ namespace BribeTia
             {
                 if (FolderDialog.ShowDialog() == DialogResult.OK)
                 {
-                    // The pattern uses "hh", a 12-hour clock with no AM/PM marker, so a time of
-                    // 14:05:09 gives 02-05-09 in the time part.
+                    // The pattern uses "HH", a 24-hour clock, so a time of 14:05:09 gives 14-05-09
+                    // in the time part.
                     DateTime currenttime = DateTime.Now;
-                    string dtstring = currenttime.ToString("yyyy-MM-dd_hh-mm-ss");
+                    string dtstring = currenttime.ToString("yyyy-MM-dd_HH-mm-ss");
                     string path = this.FolderDialog.SelectedPath;
                     // Only the "(No Method Selected)" placeholder gets the timestamp suffix. A
                     // real OutputBase is used as the subfolder name alone, so repeated runs reuse
@@ -577,15 +577,17 @@ namespace BribeTia
             else if (ModeIndex == 0)
             {
                 DateTime currenttime = DateTime.Now;
-                string dtstring = currenttime.ToString("yyyy-MM-dd_hh-mm-ss");
+                string dtstring = currenttime.ToString("yyyy-MM-dd_HH-mm-ss");
                 string s = string.Empty;
                 if (this.OutputBase != "(No Method Selected)")
                     s = string.Concat(new string[] { OutputBase });
                 else
                     s = OutputBase + "-" + dtstring;
                 // Puts the suggested name in the dialog before it opens, so the user starts from
-                // OutputBase or the timestamped placeholder name.
+                // OutputBase or the timestamped placeholder name, and drops a filter that mode 21
+                // left on the shared dialog.
                 OutputFileDialog.FileName = s;
+                OutputFileDialog.Filter = "";
                 if (OutputFileDialog.ShowDialog() == DialogResult.OK)
                 {
                     PathTextBox.Text = OutputFileDialog.FileName;
@@ -598,7 +600,7 @@ namespace BribeTia
             else if (ModeIndex == 21)
             {
                 DateTime currenttime = DateTime.Now;
-                string dtstring = currenttime.ToString("yyyy-MM-dd_hh-mm-ss");
+                string dtstring = currenttime.ToString("yyyy-MM-dd_HH-mm-ss");
                 // Mode 21 builds the suggested name the same way as mode 0, with the same
                 // timestamp rule.
                 string s = string.Empty;
@@ -609,7 +611,7 @@ namespace BribeTia
                     s = OutputBase + "-" + dtstring;
                 OutputFileDialog.FileName = s;
                 // The filter makes the dialog offer *.AES192 first. It stays set on the shared
-                // dialog for later openings.
+                // dialog until mode 0 clears it.
                 OutputFileDialog.Filter = "AES 192 (*.AES192)|*.AES192|All files (*.*)|*.*";
                 if (OutputFileDialog.ShowDialog() == DialogResult.OK)
                 {

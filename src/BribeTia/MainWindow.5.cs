@@ -26,8 +26,8 @@ namespace BribeTia
         private void UpdateDriveInfo(object sender, EventArgs e)
         {
             // Any exception is swallowed, including one from a null SelectedItem, a drive that is
-            // not ready or a registry access failure. In that case the label keeps whatever text
-            // and visibility it already had.
+            // not ready or a registry access failure. In that case the label is hidden, so that it
+            // does not go on showing an earlier drive.
             try
             {
                 if (useSavedDisks)
@@ -108,7 +108,7 @@ namespace BribeTia
                     // nothing is trimmed off at the first space.
                     DriveInfo drive = new DriveInfo(drivePath);
                     // On a drive that is not ready, reading TotalSize throws IOException, and the
-                    // outer catch ends the method before the label changes.
+                    // outer catch hides the label.
                     String totalText = FileHelpers.FormatFileSize(drive.TotalSize);
                     String freeText = FileHelpers.FormatFileSize(drive.TotalFreeSpace);
                     // Used space is derived rather than read. For example, TotalSize
@@ -136,7 +136,7 @@ namespace BribeTia
                     driveInfoLabel.Visible = true;
                 }
             }
-            catch { }
+            catch { driveInfoLabel.Visible = false; }
         }
         /// <summary>
         /// Hover handlers for firstChoiceButton turn off visual styles so the SkyBlue back color
@@ -385,6 +385,7 @@ namespace BribeTia
                     }
                     catch { }
                 }
+                key.Close();
             }
         }
 

@@ -444,8 +444,9 @@ namespace BribeTia
         {
           try
           {
-            // When IsRunning is true, the remaining selections are left unprocessed and the end of
-            // the run reports cancellation.
+            // While the stop question is open the run waits here. When IsRunning is true, the
+            // remaining selections are left unprocessed and the end of the run reports cancellation.
+            wipeResumed.WaitOne();
             if (IsRunning) {break;} // break for loop
 
             // In secure mode with SecureWipeCheckBox checked, bare drive roots such as "C:\"
@@ -621,7 +622,7 @@ namespace BribeTia
             string stagingPath = elapsed.ToString(@"hh\:mm\:ss");
             SetLabelText("lblElapsed", stagingPath);
 
-            string finalPath = SecsToYDHMS(TotalFileSize);
+            string finalPath = SecsToYDHMS((long)elapsed.TotalSeconds);
             SetLabelText("lblTotalTime", finalPath);
 
             string secureName = TotalFileSize.ToString();
@@ -657,19 +658,23 @@ namespace BribeTia
           }
           catch {}
 
-          // The temporary HTML report is rendered to the PDF before it is deleted below. In this
-          // branch a rendering failure is not caught locally, so it skips the cleanup and messages
-          // and reaches the outer message box.
-          using (HTMLDocument htmlDocument = new HTMLDocument(reportCopyPath))
+          // The temporary HTML report is rendered to the PDF before it is deleted below. A
+          // rendering failure's message takes the place of the result text, and the cleanup and
+          // messages still follow.
+          try
           {
-            using (HtmlRenderer htmlRenderer = new HtmlRenderer())
+            using (HTMLDocument htmlDocument = new HTMLDocument(reportCopyPath))
             {
-              using (PdfDevice pdfDevice = new PdfDevice(reportOutputPath))
+              using (HtmlRenderer htmlRenderer = new HtmlRenderer())
               {
-                htmlRenderer.Render(pdfDevice, htmlDocument);
+                using (PdfDevice pdfDevice = new PdfDevice(reportOutputPath))
+                {
+                  htmlRenderer.Render(pdfDevice, htmlDocument);
+                }
               }
             }
           }
+          catch (Exception renderException) {exitReason = renderException.Message;}
 
           try
           {
@@ -745,8 +750,8 @@ namespace BribeTia
 
         if (!UseSecureMode)
         {
-          // Outside secure mode, the activity log in installDirectory and the report file are each
-          // opened with Notepad.exe, but only if they exist.
+          // Outside secure mode, the activity log in installDirectory is opened with Notepad.exe and
+          // the PDF report with the program the system opens PDF files with, each only if it exists.
           string renderStatus = installDirectory + @"\BribeTia_Reports.log";
           if (File.Exists(renderStatus))
           {
@@ -755,7 +760,7 @@ namespace BribeTia
           renderStatus = reportOutputPath;
           if (File.Exists(renderStatus))
           {
-            Process rd = Process.Start("Notepad.exe", renderStatus);
+            Process rd = Process.Start(renderStatus);
           }
           renderStatus = null;
         }
@@ -772,9 +777,10 @@ namespace BribeTia
       catch(Exception ex)
       {
         // Any exception that escapes the inner catches ends the run here, with its message shown
-        // in a plain message box.
+        // in a plain message box; secure mode's waiter is still signaled.
         Exception caughtException = ex;
         System.Windows.Forms.DialogResult dr = System.Windows.Forms.MessageBox.Show(caughtException.Message);
+        if (UseSecureMode) {ReportDeleteEvent.Set();}
       }
     }
 

@@ -3,6 +3,7 @@
  * reports it writes and Stop, and the wizard rules of steps 2 to 4 that lead there.
  */
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -57,6 +58,77 @@ namespace BribeTia.Tests
 
                 Assert.Empty(Directory.GetFileSystemEntries(source));
                 Assert.Contains("[ENDTK:2-3", driver.ActivityLog());
+            }
+        }
+
+        /// <summary>
+        /// Runs the click on a thread of its own, the window's thread, and tells whether it returned
+        /// within a minute. A shown window gets the worker's updates through Invoke.
+        /// </summary>
+        private static bool ClickReturns(WindowDriver driver, bool shown, string selected)
+        {
+            Thread window = new Thread(() =>
+            {
+                if (shown) driver.Window.Show();
+                driver.ReachFileWipeStep(selected);
+                driver.Raise("OnNextButtonClick");
+            }) { IsBackground = true };
+            window.Start();
+            return window.Join(TimeSpan.FromMinutes(1));
+        }
+
+        [Fact]
+        public void ASecureRunEndsWhenTheWindowHandlesItsUpdatesOrTheReportCannotBeRendered()
+        {
+            using (WindowDriver driver = new WindowDriver())
+            {
+                string source = driver.MakeFolder("source", "picked/a.txt");
+                Assert.True(ClickReturns(driver, true, Path.Combine(source, "picked")));
+                Assert.False(File.Exists(Path.Combine(source, "picked/a.txt")));
+                Assert.Equal("Wipe It!", driver.Get<Button>("StartButton").Text);
+            }
+            using (WindowDriver driver = new WindowDriver())
+            {
+                string source = driver.MakeFolder("source", "a.txt");
+                File.Delete(driver.Install + "8785");
+                Assert.True(ClickReturns(driver, false, Path.Combine(source, "a.txt")));
+                Assert.False(File.Exists(Path.Combine(source, "a.txt")));
+                Assert.Empty(driver.Messages);
+            }
+        }
+
+        [Fact]
+        public void OutsideSecureModeNotepadShowsTheActivityLogButNotThePdfReport()
+        {
+            using (WindowDriver driver = new WindowDriver())
+            {
+                string notepad = Path.Combine(driver.Folder, "Notepad.exe");
+                File.WriteAllText(notepad, "#!/bin/sh\necho \"$1\" >> \"$0.opened\"\n");
+                Process.Start("chmod", "+x " + notepad).WaitForExit();
+                string path = Environment.GetEnvironmentVariable("PATH");
+                Environment.SetEnvironmentVariable("PATH", driver.Folder + Path.PathSeparator + path);
+                try
+                {
+                    string source = driver.MakeFolder("source", "a.txt");
+                    driver.ReachFileWipeStep(Path.Combine(source, "a.txt"));
+                    driver.Set("UseSecureMode", false);
+                    File.Copy(driver.Install + "8785", driver.Install + "report.html");
+                    driver.Set("reportCopyPath", driver.Install + "report.html");
+                    driver.Set("reportOutputPath", driver.Install + "report.pdf");
+
+                    driver.Call("ProcessThread");
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("PATH", path);
+                }
+
+                DateTime limit = DateTime.Now.AddSeconds(20);
+                while (!File.Exists(notepad + ".opened") && DateTime.Now < limit) Thread.Sleep(20);
+                Thread.Sleep(500);
+                Assert.StartsWith("%PDF-", File.ReadAllText(driver.Install + "report.pdf"));
+                Assert.Contains("BribeTia_Reports.log", File.ReadAllText(notepad + ".opened"));
+                Assert.DoesNotContain("report.pdf", File.ReadAllText(notepad + ".opened"));
             }
         }
 
