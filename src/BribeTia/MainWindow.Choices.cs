@@ -1,11 +1,11 @@
 /*
  * Handles the main window's events for choosing a drive, stepping the wizard and picking a pass
- * count. UpdateDriveInfo fills driveInfoLabel in one of two ways. While useSavedDisks is set, it
- * reads two registry values keyed by the drive letter; once SwitchToStepTwo clears that flag, it
- * reads a live DriveInfo. AdvanceStep and SwitchToStepTwo set selectedMode, increment WipeMode and
- * pass it to ApplyStep. All hover handlers share savedWidth and savedHeight, so a control's Leave
- * must follow its own Enter. The SelectOption handlers keep exactly one PassRadio checked, and
- * SaveSettings turns that choice into registry values or deletes them.
+ * count. UpdateDriveInfo fills driveInfoLabel in one of two ways. While listPhysicalDisks is set,
+ * it reads two registry values keyed by the drive letter; once ChooseDriveWipe clears that flag, it
+ * reads a live DriveInfo. ChooseFileWipe and ChooseDriveWipe set selectedMode, increment wizardStep
+ * and pass it to ApplyStep. All hover handlers share savedWidth and savedHeight, so a control's
+ * Leave must follow its own Enter. The SelectPasses handlers keep exactly one PassRadio checked,
+ * and SaveSettings turns that choice into registry values or deletes them.
  */
 using System;
 using System.Diagnostics;
@@ -21,7 +21,7 @@ namespace BribeTia
     {
         /// <summary>
         /// Builds the text for driveInfoLabel from the selected combo box item and shows the label.
-        /// Which source it reads depends on useSavedDisks, which SwitchToStepTwo sets to false.
+        /// Which source it reads depends on listPhysicalDisks, which ChooseDriveWipe sets to false.
         /// </summary>
         private void UpdateDriveInfo(object sender, EventArgs e)
         {
@@ -30,7 +30,7 @@ namespace BribeTia
             // does not go on showing an earlier drive.
             try
             {
-                if (useSavedDisks)
+                if (listPhysicalDisks)
                 {
                     String driveName = driveComboBox.SelectedItem.ToString();
                     // Keeps only the text before the first space, so an item such as "E: Stick"
@@ -183,30 +183,30 @@ namespace BribeTia
               savedHeight);
         }
         /// <summary>
-        /// Records mode 1, moves WipeMode one step on, and lets ApplyStep lay out the window for
+        /// Records mode 1, moves wizardStep one step on, and lets ApplyStep lay out the window for
         /// the new value.
         /// </summary>
-        private void AdvanceStep(object sender, EventArgs e)
+        private void ChooseFileWipe(object sender, EventArgs e)
         {
             selectedMode = 1;
-            WipeMode++;
-            ApplyStep(WipeMode);
+            wizardStep++;
+            ApplyStep(wizardStep);
         }
-        private void SwitchToStepTwo(object sender, EventArgs e)
+        private void ChooseDriveWipe(object sender, EventArgs e)
         {
-            // Clearing useSavedDisks makes later UpdateDriveInfo calls read live DriveInfo data
+            // Clearing listPhysicalDisks makes later UpdateDriveInfo calls read live DriveInfo data
             // instead of the registry.
-            useSavedDisks = false;
+            listPhysicalDisks = false;
             selectedMode = 2;
-            WipeMode++;
-            ApplyStep(WipeMode);
+            wizardStep++;
+            ApplyStep(wizardStep);
         }
 
         /// <summary>
         /// The hover handlers from here on only grow the control by 5 pixels each way and leave its
         /// colors alone.
         /// </summary>
-        private void EnlargeThirdControlOnEnter(object sender, EventArgs e)
+        private void EnlargeBrowseButtonOnEnter(object sender, EventArgs e)
         {
             savedWidth = browseButton.Size.Width;
             savedHeight = browseButton.Size.Height;
@@ -215,13 +215,13 @@ namespace BribeTia
               savedHeight + 5);
         }
 
-        private void RestoreThirdControlOnLeave(object sender, EventArgs e)
+        private void RestoreBrowseButtonOnLeave(object sender, EventArgs e)
         {
             browseButton.Size = new Size(
               savedWidth, savedHeight);
         }
 
-        private void EnlargeFourthControlOnEnter(object sender, EventArgs e)
+        private void EnlargeCancelButtonOnEnter(object sender, EventArgs e)
         {
             savedWidth = cancelButton.Size.Width;
             savedHeight = cancelButton.Size.Height;
@@ -230,13 +230,13 @@ namespace BribeTia
               savedHeight + 5);
         }
 
-        private void RestoreFourthControlOnLeave(object sender, EventArgs e)
+        private void RestoreCancelButtonOnLeave(object sender, EventArgs e)
         {
             cancelButton.Size = new Size(
               savedWidth, savedHeight);
         }
 
-        private void EnlargeFifthControlOnEnter(object sender, EventArgs e)
+        private void EnlargeStartButtonOnEnter(object sender, EventArgs e)
         {
             savedWidth = StartButton.Size.Width;
             savedHeight = StartButton.Size.Height;
@@ -245,13 +245,13 @@ namespace BribeTia
               savedHeight + 5);
         }
 
-        private void RestoreFifthControlOnLeave(object sender, EventArgs e)
+        private void RestoreStartButtonOnLeave(object sender, EventArgs e)
         {
             StartButton.Size = new Size(
               savedWidth, savedHeight);
         }
 
-        private void EnlargeSixthControlOnEnter(object sender, EventArgs e)
+        private void EnlargeNextButtonOnEnter(object sender, EventArgs e)
         {
             savedWidth = nextButton.Size.Width;
             savedHeight = nextButton.Size.Height;
@@ -260,46 +260,46 @@ namespace BribeTia
               savedHeight + 5);
         }
 
-        private void RestoreSixthControlOnLeave(object sender, EventArgs e)
+        private void RestoreNextButtonOnLeave(object sender, EventArgs e)
         {
             nextButton.Size = new Size(
               savedWidth, savedHeight);
         }
 
         /// <summary>
-        /// primaryButton grows 10 pixels in width but only 5 in height.
+        /// saveCustomerButton grows 10 pixels in width but only 5 in height.
         /// </summary>
-        private void EnlargeSeventhControlOnEnter(object sender, EventArgs e)
+        private void EnlargeSaveCustomerButtonOnEnter(object sender, EventArgs e)
         {
-            savedWidth = primaryButton.Size.Width;
-            savedHeight = primaryButton.Size.Height;
-            primaryButton.Size = new Size(
+            savedWidth = saveCustomerButton.Size.Width;
+            savedHeight = saveCustomerButton.Size.Height;
+            saveCustomerButton.Size = new Size(
               savedWidth + 10,
               savedHeight + 5);
         }
 
-        private void RestoreSeventhControlOnLeave(object sender, EventArgs e)
+        private void RestoreSaveCustomerButtonOnLeave(object sender, EventArgs e)
         {
-            primaryButton.Size = new Size(
+            saveCustomerButton.Size = new Size(
               savedWidth, savedHeight);
         }
 
-        private void EnlargeEighthControlOnEnter(object sender, EventArgs e)
+        private void EnlargeGenerateScriptButtonOnEnter(object sender, EventArgs e)
         {
-            savedWidth = secondaryButton.Size.Width;
-            savedHeight = secondaryButton.Size.Height;
-            secondaryButton.Size = new Size(
+            savedWidth = generateScriptButton.Size.Width;
+            savedHeight = generateScriptButton.Size.Height;
+            generateScriptButton.Size = new Size(
               savedWidth + 5,
               savedHeight + 5);
         }
 
-        private void RestoreEighthControlOnLeave(object sender, EventArgs e)
+        private void RestoreGenerateScriptButtonOnLeave(object sender, EventArgs e)
         {
-            secondaryButton.Size = new Size(
+            generateScriptButton.Size = new Size(
               savedWidth, savedHeight);
         }
 
-        private void EnlargeNinthControlOnEnter(object sender, EventArgs e)
+        private void EnlargeStopButtonOnEnter(object sender, EventArgs e)
         {
             savedWidth = stopButton.Size.Width;
             savedHeight = stopButton.Size.Height;
@@ -308,7 +308,7 @@ namespace BribeTia
               savedHeight + 5);
         }
 
-        private void RestoreNinthControlOnLeave(object sender, EventArgs e)
+        private void RestoreStopButtonOnLeave(object sender, EventArgs e)
         {
             stopButton.Size = new Size(
               savedWidth, savedHeight);
@@ -414,7 +414,7 @@ namespace BribeTia
         /// Unchecks the 18 other pass radios and then checks PassRadio1, so SaveSettings finds
         /// exactly this one and stores 1.
         /// </summary>
-        private void SelectOption1(object sender, EventArgs e)
+        private void SelectPasses1(object sender, EventArgs e)
         {
             try
             {
@@ -444,10 +444,10 @@ namespace BribeTia
         }
 
         /// <summary>
-        /// Same pattern as SelectOption1, leaving only PassRadio2 checked, so SaveSettings stores
+        /// Same pattern as SelectPasses1, leaving only PassRadio2 checked, so SaveSettings stores
         /// 2.
         /// </summary>
-        private void SelectOption2(object sender, EventArgs e)
+        private void SelectPasses2(object sender, EventArgs e)
         {
             try
             {
@@ -478,7 +478,7 @@ namespace BribeTia
         /// <summary>
         /// Same pattern, leaving only PassRadio3 checked.
         /// </summary>
-        private void SelectOption3(object sender, EventArgs e)
+        private void SelectPasses3(object sender, EventArgs e)
         {
             try
             {
@@ -510,7 +510,7 @@ namespace BribeTia
         /// <summary>
         /// Same pattern, leaving only PassRadio4 checked.
         /// </summary>
-        private void SelectOption4(object sender, EventArgs e)
+        private void SelectPasses4(object sender, EventArgs e)
         {
             try
             {
@@ -540,7 +540,7 @@ namespace BribeTia
         /// <summary>
         /// Same pattern, leaving only PassRadio5 checked.
         /// </summary>
-        private void SelectOption5(object sender, EventArgs e)
+        private void SelectPasses5(object sender, EventArgs e)
         {
             try
             {
@@ -572,7 +572,7 @@ namespace BribeTia
         /// <summary>
         /// Same pattern, leaving only PassRadio6 checked, so SaveSettings stores 6.
         /// </summary>
-        private void SelectOption6(object sender, EventArgs e)
+        private void SelectPasses6(object sender, EventArgs e)
         {
             try
             {

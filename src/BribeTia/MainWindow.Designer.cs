@@ -27,7 +27,7 @@ namespace BribeTia
             this.welcomePanel = new System.Windows.Forms.Panel();
             this.firstChoiceButton = new System.Windows.Forms.Button();
             this.secondChoiceButton = new System.Windows.Forms.Button();
-            this.generateTab = new System.Windows.Forms.Button();
+            this.thirdChoiceButton = new System.Windows.Forms.Button();
             this.agreeCheckBox = new System.Windows.Forms.CheckBox();
             this.websiteLink = new System.Windows.Forms.LinkLabel();
             this.sourceLink = new System.Windows.Forms.LinkLabel();
@@ -70,7 +70,7 @@ namespace BribeTia
             this.verifyCheckBox = new System.Windows.Forms.CheckBox();
             this.saveSettingsCheckBox = new System.Windows.Forms.CheckBox();
             this.linkedOptionCheckBox = new System.Windows.Forms.CheckBox();
-            this.secondaryButton = new System.Windows.Forms.Button();
+            this.generateScriptButton = new System.Windows.Forms.Button();
             this.MainPanel = new System.Windows.Forms.Panel();
             this.TitleLabel = new System.Windows.Forms.Label();
             this.ItemCaptionLabel = new System.Windows.Forms.Label();
@@ -107,14 +107,14 @@ namespace BribeTia
             this.PassRadio18 = new System.Windows.Forms.RadioButton();
             this.PassRadio19 = new System.Windows.Forms.RadioButton();
             this.savePassesCheckBox = new System.Windows.Forms.CheckBox();
-            this.RegTrue = new System.Windows.Forms.CheckBox();
+            this.editCustomerCheckBox = new System.Windows.Forms.CheckBox();
             this.orderLabel = new System.Windows.Forms.Label();
-            this.firstTextBox = new System.Windows.Forms.TextBox();
+            this.orderNumberTextBox = new System.Windows.Forms.TextBox();
             this.emailLabel = new System.Windows.Forms.Label();
-            this.secondTextBox = new System.Windows.Forms.TextBox();
+            this.emailTextBox = new System.Windows.Forms.TextBox();
             this.companyLabel = new System.Windows.Forms.Label();
-            this.thirdTextBox = new System.Windows.Forms.TextBox();
-            this.primaryButton = new System.Windows.Forms.Button();
+            this.companyTextBox = new System.Windows.Forms.TextBox();
+            this.saveCustomerButton = new System.Windows.Forms.Button();
             this.WipeMethodCombo = new System.Windows.Forms.ComboBox();
             this.FolderDialog = new System.Windows.Forms.FolderBrowserDialog();
             this.OutputFileDialog = new System.Windows.Forms.SaveFileDialog();
@@ -171,14 +171,14 @@ namespace BribeTia
             this.settingsTab.Controls.Add(this.PassRadio18);
             this.settingsTab.Controls.Add(this.PassRadio19);
             this.settingsTab.Controls.Add(this.savePassesCheckBox);
-            this.settingsTab.Controls.Add(this.RegTrue);
+            this.settingsTab.Controls.Add(this.editCustomerCheckBox);
             this.settingsTab.Controls.Add(this.orderLabel);
-            this.settingsTab.Controls.Add(this.firstTextBox);
+            this.settingsTab.Controls.Add(this.orderNumberTextBox);
             this.settingsTab.Controls.Add(this.emailLabel);
-            this.settingsTab.Controls.Add(this.secondTextBox);
+            this.settingsTab.Controls.Add(this.emailTextBox);
             this.settingsTab.Controls.Add(this.companyLabel);
-            this.settingsTab.Controls.Add(this.thirdTextBox);
-            this.settingsTab.Controls.Add(this.primaryButton);
+            this.settingsTab.Controls.Add(this.companyTextBox);
+            this.settingsTab.Controls.Add(this.saveCustomerButton);
             this.settingsTab.Controls.Add(this.WipeMethodCombo);
             this.settingsTab.Text = "Settings";
             this.settingsTab.Padding = new System.Windows.Forms.Padding(3);
@@ -188,7 +188,7 @@ namespace BribeTia
             // 
             this.welcomePanel.Controls.Add(this.firstChoiceButton);
             this.welcomePanel.Controls.Add(this.secondChoiceButton);
-            this.welcomePanel.Controls.Add(this.generateTab);
+            this.welcomePanel.Controls.Add(this.thirdChoiceButton);
             this.welcomePanel.Controls.Add(this.agreeCheckBox);
             this.welcomePanel.Controls.Add(this.websiteLink);
             this.welcomePanel.Controls.Add(this.sourceLink);
@@ -208,7 +208,7 @@ namespace BribeTia
             this.firstChoiceButton.BackColor = System.Drawing.Color.White;
             this.firstChoiceButton.UseVisualStyleBackColor = true;
             this.firstChoiceButton.Name = "firstChoiceButton";
-            this.firstChoiceButton.Click += new System.EventHandler(this.AdvanceStep);
+            this.firstChoiceButton.Click += new System.EventHandler(this.ChooseFileWipe);
             this.firstChoiceButton.MouseEnter += new System.EventHandler(this.EnlargeFirstButtonOnEnter);
             this.firstChoiceButton.MouseLeave += new System.EventHandler(this.RestoreFirstButtonOnLeave);
             // 
@@ -220,21 +220,21 @@ namespace BribeTia
             this.secondChoiceButton.BackColor = System.Drawing.Color.White;
             this.secondChoiceButton.UseVisualStyleBackColor = true;
             this.secondChoiceButton.Name = "secondChoiceButton";
-            this.secondChoiceButton.Click += new System.EventHandler(this.SwitchToStepTwo);
+            this.secondChoiceButton.Click += new System.EventHandler(this.ChooseDriveWipe);
             this.secondChoiceButton.MouseEnter += new System.EventHandler(this.EnlargeSecondButtonOnEnter);
             this.secondChoiceButton.MouseLeave += new System.EventHandler(this.RestoreSecondButtonOnLeave);
             // 
-            // generateTab
+            // thirdChoiceButton
             // 
-            this.generateTab.Location = new System.Drawing.Point(520, 30);
-            this.generateTab.Size = new System.Drawing.Size(230, 120);
-            this.generateTab.Text = "Wipe a physical disk";
-            this.generateTab.BackColor = System.Drawing.Color.White;
-            this.generateTab.UseVisualStyleBackColor = true;
-            this.generateTab.Name = "generateTab";
-            this.generateTab.Click += new System.EventHandler(this.AdvanceStep2);
-            this.generateTab.MouseEnter += new System.EventHandler(this.GrowButtonOnHover);
-            this.generateTab.MouseLeave += new System.EventHandler(this.ShrinkButtonOnLeave);
+            this.thirdChoiceButton.Location = new System.Drawing.Point(520, 30);
+            this.thirdChoiceButton.Size = new System.Drawing.Size(230, 120);
+            this.thirdChoiceButton.Text = "Wipe a physical disk";
+            this.thirdChoiceButton.BackColor = System.Drawing.Color.White;
+            this.thirdChoiceButton.UseVisualStyleBackColor = true;
+            this.thirdChoiceButton.Name = "thirdChoiceButton";
+            this.thirdChoiceButton.Click += new System.EventHandler(this.ChooseDiskWipe);
+            this.thirdChoiceButton.MouseEnter += new System.EventHandler(this.EnlargeThirdButtonOnEnter);
+            this.thirdChoiceButton.MouseLeave += new System.EventHandler(this.RestoreThirdButtonOnLeave);
             // 
             // agreeCheckBox
             // 
@@ -352,8 +352,8 @@ namespace BribeTia
             this.browseButton.UseVisualStyleBackColor = true;
             this.browseButton.Name = "browseButton";
             this.browseButton.Click += new System.EventHandler(this.OnBrowseSourceClicked);
-            this.browseButton.MouseEnter += new System.EventHandler(this.EnlargeThirdControlOnEnter);
-            this.browseButton.MouseLeave += new System.EventHandler(this.RestoreThirdControlOnLeave);
+            this.browseButton.MouseEnter += new System.EventHandler(this.EnlargeBrowseButtonOnEnter);
+            this.browseButton.MouseLeave += new System.EventHandler(this.RestoreBrowseButtonOnLeave);
             // 
             // cancelButton
             // 
@@ -361,8 +361,8 @@ namespace BribeTia
             this.cancelButton.Size = new System.Drawing.Size(27, 27);
             this.cancelButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.cancelButton.Name = "cancelButton";
-            this.cancelButton.MouseEnter += new System.EventHandler(this.EnlargeFourthControlOnEnter);
-            this.cancelButton.MouseLeave += new System.EventHandler(this.RestoreFourthControlOnLeave);
+            this.cancelButton.MouseEnter += new System.EventHandler(this.EnlargeCancelButtonOnEnter);
+            this.cancelButton.MouseLeave += new System.EventHandler(this.RestoreCancelButtonOnLeave);
             // 
             // statusLabel
             // 
@@ -580,7 +580,7 @@ namespace BribeTia
             this.confirmPanel.Controls.Add(this.verifyCheckBox);
             this.confirmPanel.Controls.Add(this.saveSettingsCheckBox);
             this.confirmPanel.Controls.Add(this.linkedOptionCheckBox);
-            this.confirmPanel.Controls.Add(this.secondaryButton);
+            this.confirmPanel.Controls.Add(this.generateScriptButton);
             this.confirmPanel.Location = new System.Drawing.Point(10, 115);
             this.confirmPanel.Size = new System.Drawing.Size(745, 330);
             this.confirmPanel.Visible = false;
@@ -614,16 +614,16 @@ namespace BribeTia
             this.linkedOptionCheckBox.Text = "Remember my choices";
             this.linkedOptionCheckBox.Name = "linkedOptionCheckBox";
             // 
-            // secondaryButton
+            // generateScriptButton
             // 
-            this.secondaryButton.Location = new System.Drawing.Point(560, 250);
-            this.secondaryButton.Size = new System.Drawing.Size(180, 30);
-            this.secondaryButton.Text = "Write wipe script";
-            this.secondaryButton.UseVisualStyleBackColor = true;
-            this.secondaryButton.Name = "secondaryButton";
-            this.secondaryButton.Click += new System.EventHandler(this.GenerateWipeScript);
-            this.secondaryButton.MouseEnter += new System.EventHandler(this.EnlargeEighthControlOnEnter);
-            this.secondaryButton.MouseLeave += new System.EventHandler(this.RestoreEighthControlOnLeave);
+            this.generateScriptButton.Location = new System.Drawing.Point(560, 250);
+            this.generateScriptButton.Size = new System.Drawing.Size(180, 30);
+            this.generateScriptButton.Text = "Write wipe script";
+            this.generateScriptButton.UseVisualStyleBackColor = true;
+            this.generateScriptButton.Name = "generateScriptButton";
+            this.generateScriptButton.Click += new System.EventHandler(this.GenerateWipeScript);
+            this.generateScriptButton.MouseEnter += new System.EventHandler(this.EnlargeGenerateScriptButtonOnEnter);
+            this.generateScriptButton.MouseLeave += new System.EventHandler(this.RestoreGenerateScriptButtonOnLeave);
             // 
             // MainPanel
             // 
@@ -716,7 +716,7 @@ namespace BribeTia
             this.backButton.Text = "< Back";
             this.backButton.UseVisualStyleBackColor = true;
             this.backButton.Name = "backButton";
-            this.backButton.Click += new System.EventHandler(this.OnStartClicked);
+            this.backButton.Click += new System.EventHandler(this.OnBackClicked);
             // 
             // stopButton
             // 
@@ -724,8 +724,8 @@ namespace BribeTia
             this.stopButton.Size = new System.Drawing.Size(27, 27);
             this.stopButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.stopButton.Name = "stopButton";
-            this.stopButton.MouseEnter += new System.EventHandler(this.EnlargeNinthControlOnEnter);
-            this.stopButton.MouseLeave += new System.EventHandler(this.RestoreNinthControlOnLeave);
+            this.stopButton.MouseEnter += new System.EventHandler(this.EnlargeStopButtonOnEnter);
+            this.stopButton.MouseLeave += new System.EventHandler(this.RestoreStopButtonOnLeave);
             // 
             // nextButton
             // 
@@ -733,8 +733,8 @@ namespace BribeTia
             this.nextButton.Size = new System.Drawing.Size(27, 27);
             this.nextButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.nextButton.Name = "nextButton";
-            this.nextButton.MouseEnter += new System.EventHandler(this.EnlargeSixthControlOnEnter);
-            this.nextButton.MouseLeave += new System.EventHandler(this.RestoreSixthControlOnLeave);
+            this.nextButton.MouseEnter += new System.EventHandler(this.EnlargeNextButtonOnEnter);
+            this.nextButton.MouseLeave += new System.EventHandler(this.RestoreNextButtonOnLeave);
             // 
             // StartButton
             // 
@@ -745,8 +745,8 @@ namespace BribeTia
             this.StartButton.Visible = false;
             this.StartButton.Name = "StartButton";
             this.StartButton.Click += new System.EventHandler(this.OnNextButtonClick);
-            this.StartButton.MouseEnter += new System.EventHandler(this.EnlargeFifthControlOnEnter);
-            this.StartButton.MouseLeave += new System.EventHandler(this.RestoreFifthControlOnLeave);
+            this.StartButton.MouseEnter += new System.EventHandler(this.EnlargeStartButtonOnEnter);
+            this.StartButton.MouseLeave += new System.EventHandler(this.RestoreStartButtonOnLeave);
             // 
             // passesLabel
             // 
@@ -761,7 +761,7 @@ namespace BribeTia
             this.PassRadio1.Size = new System.Drawing.Size(100, 24);
             this.PassRadio1.Text = "1";
             this.PassRadio1.Name = "PassRadio1";
-            this.PassRadio1.Click += new System.EventHandler(this.SelectOption1);
+            this.PassRadio1.Click += new System.EventHandler(this.SelectPasses1);
             // 
             // PassRadio2
             // 
@@ -769,7 +769,7 @@ namespace BribeTia
             this.PassRadio2.Size = new System.Drawing.Size(100, 24);
             this.PassRadio2.Text = "2";
             this.PassRadio2.Name = "PassRadio2";
-            this.PassRadio2.Click += new System.EventHandler(this.SelectOption2);
+            this.PassRadio2.Click += new System.EventHandler(this.SelectPasses2);
             // 
             // PassRadio3
             // 
@@ -777,7 +777,7 @@ namespace BribeTia
             this.PassRadio3.Size = new System.Drawing.Size(100, 24);
             this.PassRadio3.Text = "3";
             this.PassRadio3.Name = "PassRadio3";
-            this.PassRadio3.Click += new System.EventHandler(this.SelectOption3);
+            this.PassRadio3.Click += new System.EventHandler(this.SelectPasses3);
             // 
             // PassRadio4
             // 
@@ -785,7 +785,7 @@ namespace BribeTia
             this.PassRadio4.Size = new System.Drawing.Size(100, 24);
             this.PassRadio4.Text = "4";
             this.PassRadio4.Name = "PassRadio4";
-            this.PassRadio4.Click += new System.EventHandler(this.SelectOption4);
+            this.PassRadio4.Click += new System.EventHandler(this.SelectPasses4);
             // 
             // PassRadio5
             // 
@@ -793,7 +793,7 @@ namespace BribeTia
             this.PassRadio5.Size = new System.Drawing.Size(100, 24);
             this.PassRadio5.Text = "5";
             this.PassRadio5.Name = "PassRadio5";
-            this.PassRadio5.Click += new System.EventHandler(this.SelectOption5);
+            this.PassRadio5.Click += new System.EventHandler(this.SelectPasses5);
             // 
             // PassRadio6
             // 
@@ -801,7 +801,7 @@ namespace BribeTia
             this.PassRadio6.Size = new System.Drawing.Size(100, 24);
             this.PassRadio6.Text = "6";
             this.PassRadio6.Name = "PassRadio6";
-            this.PassRadio6.Click += new System.EventHandler(this.SelectOption6);
+            this.PassRadio6.Click += new System.EventHandler(this.SelectPasses6);
             // 
             // PassRadio7
             // 
@@ -809,7 +809,7 @@ namespace BribeTia
             this.PassRadio7.Size = new System.Drawing.Size(100, 24);
             this.PassRadio7.Text = "7";
             this.PassRadio7.Name = "PassRadio7";
-            this.PassRadio7.Click += new System.EventHandler(this.ChooseLevel7);
+            this.PassRadio7.Click += new System.EventHandler(this.SelectPasses7);
             // 
             // PassRadio8
             // 
@@ -817,7 +817,7 @@ namespace BribeTia
             this.PassRadio8.Size = new System.Drawing.Size(100, 24);
             this.PassRadio8.Text = "8";
             this.PassRadio8.Name = "PassRadio8";
-            this.PassRadio8.Click += new System.EventHandler(this.ChooseLevel8);
+            this.PassRadio8.Click += new System.EventHandler(this.SelectPasses8);
             // 
             // PassRadio9
             // 
@@ -825,7 +825,7 @@ namespace BribeTia
             this.PassRadio9.Size = new System.Drawing.Size(100, 24);
             this.PassRadio9.Text = "9";
             this.PassRadio9.Name = "PassRadio9";
-            this.PassRadio9.Click += new System.EventHandler(this.ChooseLevel9);
+            this.PassRadio9.Click += new System.EventHandler(this.SelectPasses9);
             // 
             // PassRadio10
             // 
@@ -833,7 +833,7 @@ namespace BribeTia
             this.PassRadio10.Size = new System.Drawing.Size(100, 24);
             this.PassRadio10.Text = "10";
             this.PassRadio10.Name = "PassRadio10";
-            this.PassRadio10.Click += new System.EventHandler(this.ChooseLevel10);
+            this.PassRadio10.Click += new System.EventHandler(this.SelectPasses10);
             // 
             // PassRadio11
             // 
@@ -841,7 +841,7 @@ namespace BribeTia
             this.PassRadio11.Size = new System.Drawing.Size(100, 24);
             this.PassRadio11.Text = "11";
             this.PassRadio11.Name = "PassRadio11";
-            this.PassRadio11.Click += new System.EventHandler(this.ChooseLevel11);
+            this.PassRadio11.Click += new System.EventHandler(this.SelectPasses11);
             // 
             // PassRadio12
             // 
@@ -849,7 +849,7 @@ namespace BribeTia
             this.PassRadio12.Size = new System.Drawing.Size(100, 24);
             this.PassRadio12.Text = "12";
             this.PassRadio12.Name = "PassRadio12";
-            this.PassRadio12.Click += new System.EventHandler(this.ChooseLevel12);
+            this.PassRadio12.Click += new System.EventHandler(this.SelectPasses12);
             // 
             // PassRadio13
             // 
@@ -857,7 +857,7 @@ namespace BribeTia
             this.PassRadio13.Size = new System.Drawing.Size(100, 24);
             this.PassRadio13.Text = "13";
             this.PassRadio13.Name = "PassRadio13";
-            this.PassRadio13.Click += new System.EventHandler(this.ChooseLevel13);
+            this.PassRadio13.Click += new System.EventHandler(this.SelectPasses13);
             // 
             // PassRadio14
             // 
@@ -865,7 +865,7 @@ namespace BribeTia
             this.PassRadio14.Size = new System.Drawing.Size(100, 24);
             this.PassRadio14.Text = "14";
             this.PassRadio14.Name = "PassRadio14";
-            this.PassRadio14.Click += new System.EventHandler(this.ChooseLevel14);
+            this.PassRadio14.Click += new System.EventHandler(this.SelectPasses14);
             // 
             // PassRadio15
             // 
@@ -880,7 +880,7 @@ namespace BribeTia
             this.PassRadio16.Size = new System.Drawing.Size(100, 24);
             this.PassRadio16.Text = "16";
             this.PassRadio16.Name = "PassRadio16";
-            this.PassRadio16.Click += new System.EventHandler(this.ChooseLevel16);
+            this.PassRadio16.Click += new System.EventHandler(this.SelectPasses16);
             // 
             // PassRadio17
             // 
@@ -888,7 +888,7 @@ namespace BribeTia
             this.PassRadio17.Size = new System.Drawing.Size(100, 24);
             this.PassRadio17.Text = "17";
             this.PassRadio17.Name = "PassRadio17";
-            this.PassRadio17.Click += new System.EventHandler(this.ChooseLevel17);
+            this.PassRadio17.Click += new System.EventHandler(this.SelectPasses17);
             // 
             // PassRadio18
             // 
@@ -896,7 +896,7 @@ namespace BribeTia
             this.PassRadio18.Size = new System.Drawing.Size(100, 24);
             this.PassRadio18.Text = "18";
             this.PassRadio18.Name = "PassRadio18";
-            this.PassRadio18.Click += new System.EventHandler(this.ChooseLevel18);
+            this.PassRadio18.Click += new System.EventHandler(this.SelectPasses18);
             // 
             // PassRadio19
             // 
@@ -904,7 +904,7 @@ namespace BribeTia
             this.PassRadio19.Size = new System.Drawing.Size(100, 24);
             this.PassRadio19.Text = "19";
             this.PassRadio19.Name = "PassRadio19";
-            this.PassRadio19.Click += new System.EventHandler(this.ChooseLevel19);
+            this.PassRadio19.Click += new System.EventHandler(this.SelectPasses19);
             // 
             // savePassesCheckBox
             // 
@@ -914,13 +914,13 @@ namespace BribeTia
             this.savePassesCheckBox.Name = "savePassesCheckBox";
             this.savePassesCheckBox.CheckedChanged += new System.EventHandler(this.SaveSettings);
             // 
-            // RegTrue
+            // editCustomerCheckBox
             // 
-            this.RegTrue.Location = new System.Drawing.Point(20, 210);
-            this.RegTrue.Size = new System.Drawing.Size(400, 24);
-            this.RegTrue.Text = "Edit the customer details of the report";
-            this.RegTrue.Name = "RegTrue";
-            this.RegTrue.CheckedChanged += new System.EventHandler(this.ToggleInputFields);
+            this.editCustomerCheckBox.Location = new System.Drawing.Point(20, 210);
+            this.editCustomerCheckBox.Size = new System.Drawing.Size(400, 24);
+            this.editCustomerCheckBox.Text = "Edit the customer details of the report";
+            this.editCustomerCheckBox.Name = "editCustomerCheckBox";
+            this.editCustomerCheckBox.CheckedChanged += new System.EventHandler(this.ToggleInputFields);
             // 
             // orderLabel
             // 
@@ -929,12 +929,12 @@ namespace BribeTia
             this.orderLabel.Text = "Order number:";
             this.orderLabel.Name = "orderLabel";
             // 
-            // firstTextBox
+            // orderNumberTextBox
             // 
-            this.firstTextBox.Location = new System.Drawing.Point(150, 240);
-            this.firstTextBox.Size = new System.Drawing.Size(300, 23);
-            this.firstTextBox.Enabled = false;
-            this.firstTextBox.Name = "firstTextBox";
+            this.orderNumberTextBox.Location = new System.Drawing.Point(150, 240);
+            this.orderNumberTextBox.Size = new System.Drawing.Size(300, 23);
+            this.orderNumberTextBox.Enabled = false;
+            this.orderNumberTextBox.Name = "orderNumberTextBox";
             // 
             // emailLabel
             // 
@@ -943,12 +943,12 @@ namespace BribeTia
             this.emailLabel.Text = "Email:";
             this.emailLabel.Name = "emailLabel";
             // 
-            // secondTextBox
+            // emailTextBox
             // 
-            this.secondTextBox.Location = new System.Drawing.Point(150, 270);
-            this.secondTextBox.Size = new System.Drawing.Size(300, 23);
-            this.secondTextBox.Enabled = false;
-            this.secondTextBox.Name = "secondTextBox";
+            this.emailTextBox.Location = new System.Drawing.Point(150, 270);
+            this.emailTextBox.Size = new System.Drawing.Size(300, 23);
+            this.emailTextBox.Enabled = false;
+            this.emailTextBox.Name = "emailTextBox";
             // 
             // companyLabel
             // 
@@ -957,23 +957,23 @@ namespace BribeTia
             this.companyLabel.Text = "Company:";
             this.companyLabel.Name = "companyLabel";
             // 
-            // thirdTextBox
+            // companyTextBox
             // 
-            this.thirdTextBox.Location = new System.Drawing.Point(150, 300);
-            this.thirdTextBox.Size = new System.Drawing.Size(300, 23);
-            this.thirdTextBox.Enabled = false;
-            this.thirdTextBox.Name = "thirdTextBox";
+            this.companyTextBox.Location = new System.Drawing.Point(150, 300);
+            this.companyTextBox.Size = new System.Drawing.Size(300, 23);
+            this.companyTextBox.Enabled = false;
+            this.companyTextBox.Name = "companyTextBox";
             // 
-            // primaryButton
+            // saveCustomerButton
             // 
-            this.primaryButton.Location = new System.Drawing.Point(150, 335);
-            this.primaryButton.Size = new System.Drawing.Size(100, 30);
-            this.primaryButton.Text = "Save";
-            this.primaryButton.UseVisualStyleBackColor = true;
-            this.primaryButton.Name = "primaryButton";
-            this.primaryButton.Click += new System.EventHandler(this.SaveShellEntry);
-            this.primaryButton.MouseEnter += new System.EventHandler(this.EnlargeSeventhControlOnEnter);
-            this.primaryButton.MouseLeave += new System.EventHandler(this.RestoreSeventhControlOnLeave);
+            this.saveCustomerButton.Location = new System.Drawing.Point(150, 335);
+            this.saveCustomerButton.Size = new System.Drawing.Size(100, 30);
+            this.saveCustomerButton.Text = "Save";
+            this.saveCustomerButton.UseVisualStyleBackColor = true;
+            this.saveCustomerButton.Name = "saveCustomerButton";
+            this.saveCustomerButton.Click += new System.EventHandler(this.SaveCustomerDetails);
+            this.saveCustomerButton.MouseEnter += new System.EventHandler(this.EnlargeSaveCustomerButtonOnEnter);
+            this.saveCustomerButton.MouseLeave += new System.EventHandler(this.RestoreSaveCustomerButtonOnLeave);
             // 
             // WipeMethodCombo
             // 
@@ -1034,7 +1034,7 @@ namespace BribeTia
         private System.Windows.Forms.TabPage wizardTab;
         private System.Windows.Forms.Button firstChoiceButton;
         private System.Windows.Forms.Button secondChoiceButton;
-        private System.Windows.Forms.Button generateTab;
+        private System.Windows.Forms.Button thirdChoiceButton;
         private System.Windows.Forms.LinkLabel websiteLink;
         private System.Windows.Forms.LinkLabel sourceLink;
         private System.Windows.Forms.LinkLabel donateLink;
@@ -1053,7 +1053,7 @@ namespace BribeTia
         private System.Windows.Forms.TextBox PathTextBox;
         private System.Windows.Forms.CheckBox saveSettingsCheckBox;
         private System.Windows.Forms.CheckBox linkedOptionCheckBox;
-        private System.Windows.Forms.Button secondaryButton;
+        private System.Windows.Forms.Button generateScriptButton;
         private System.Windows.Forms.Label TitleLabel;
         private System.Windows.Forms.Label ItemCaptionLabel;
         private System.Windows.Forms.Label FileNameLabel;
@@ -1084,14 +1084,14 @@ namespace BribeTia
         private System.Windows.Forms.RadioButton PassRadio18;
         private System.Windows.Forms.RadioButton PassRadio19;
         private System.Windows.Forms.CheckBox savePassesCheckBox;
-        private System.Windows.Forms.CheckBox RegTrue;
+        private System.Windows.Forms.CheckBox editCustomerCheckBox;
         private System.Windows.Forms.Label orderLabel;
-        private System.Windows.Forms.TextBox firstTextBox;
+        private System.Windows.Forms.TextBox orderNumberTextBox;
         private System.Windows.Forms.Label emailLabel;
-        private System.Windows.Forms.TextBox secondTextBox;
+        private System.Windows.Forms.TextBox emailTextBox;
         private System.Windows.Forms.Label companyLabel;
-        private System.Windows.Forms.TextBox thirdTextBox;
-        private System.Windows.Forms.Button primaryButton;
+        private System.Windows.Forms.TextBox companyTextBox;
+        private System.Windows.Forms.Button saveCustomerButton;
         private System.Windows.Forms.ComboBox WipeMethodCombo;
         private System.Windows.Forms.FolderBrowserDialog FolderDialog;
         private System.Windows.Forms.SaveFileDialog OutputFileDialog;

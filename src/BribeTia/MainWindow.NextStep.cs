@@ -1,11 +1,11 @@
 /*
- * Handles the wizard's Next button, using WipeMode as the current step and moving forward only
- * when that step's checks pass. The step where WipeMode + 1 is 4 turns the checked tree paths, or
- * the chosen drive, into srcMboxFiles and topLevelFolders. The next step saves or clears preferred
- * settings in a registry key. From WipeMode + 1 of 6 on, a click either pauses a running wipe to
- * ask the user or validates input, writes the report header, sets up the wiper and TotalBytes, and
- * starts ProcessThread on a worker thread. That last branch always returns without changing the step;
- * the others fall through to the increment and ApplyStep at the end.
+ * Handles the wizard's Next button, using wizardStep as the current step and moving forward only
+ * when that step's checks pass. The step where wizardStep + 1 is 4 turns the checked tree paths, or
+ * the chosen drive, into selectedEntries and topLevelFolders. The next step saves or clears
+ * preferred settings in a registry key. From wizardStep + 1 of 6 on, a click either pauses a
+ * running wipe to ask the user or validates input, writes the report header, sets up the wiper and
+ * TotalBytes, and starts RunWipe on a worker thread. That last branch always returns without
+ * changing the step; the others fall through to the increment and ApplyStep at the end.
  */
 namespace BribeTia
 {
@@ -23,18 +23,18 @@ namespace BribeTia
         {
 			// Reset on every click, so any earlier confirmation never carries over to a new
 			// attempt.
-			isConfirmed = false;
+			backConfirmed = false;
 			if(	allDisksCheckBox.Checked	)
 			{
 				// In whole-disk mode, moving from step 2 to 3 here skips the path check below and
-				// runs the collecting step at once. For example, WipeMode 2 becomes 3, the
-				// WipeMode + 1 == 4 branch runs, and the final increment leaves WipeMode at 4.
-				if(	WipeMode == 2	)
-					WipeMode++;
+				// runs the collecting step at once. For example, wizardStep 2 becomes 3, the
+				// wizardStep + 1 == 4 branch runs, and the final increment leaves wizardStep at 4.
+				if(	wizardStep == 2	)
+					wizardStep++;
 			}
 			// At step 2 an empty source path blocks the move: a message is shown and, because the
-			// increment lives in the else branch, WipeMode stays the same.
-			if(	WipeMode + 1 == 3	&& pathTextBox.Text.Length== 0	)
+			// increment lives in the else branch, wizardStep stays the same.
+			if(	wizardStep + 1 == 3	&& pathTextBox.Text.Length== 0	)
 			{
 				mainTabs.SelectedTab.Text = StringTable.GetString(6401);
 				string message=StringTable.GetString(6801);
@@ -43,14 +43,14 @@ namespace BribeTia
 	   		}
 			else
 			{
-			if(	WipeMode + 1 == 4	)
+			if(	wizardStep + 1 == 4	)
 			{
 				// Starts from the list that CollectCheckedPaths returns for the tree's nodes; the
 				// disk branches below add the chosen drive to it.
 				System.Collections.Generic.List<string> selectedPaths=CollectCheckedPaths(	DirectoryTree.Nodes	);
 				if(	allDisksCheckBox.Checked	)
 				{
-					if(	useSavedDisks	)
+					if(	listPhysicalDisks	)
 					{
 				      		int n =	driveComboBox.SelectedIndex;
 				      		string drive  =	driveComboBox.SelectedItem.ToString();
@@ -99,19 +99,19 @@ namespace BribeTia
 				// Both lists are cleared before they are refilled, so going back and forward again
 				// does not duplicate entries.
 				topLevelFolders.Clear();
-				srcMboxFiles.Clear();
+				selectedEntries.Clear();
 				strSourceDirectory	=	pathTextBox.Text;
 				ListSelectedPath	=	selectedPaths;
 				for(int i =0; i < selectedPaths.Count ; i++)
 				{
-					int result  	=srcMboxFiles.Add(	selectedPaths[i].ToString()	);
+					int result  	=selectedEntries.Add(	selectedPaths[i].ToString()	);
 					try{
 					   string item= selectedPaths[i].ToString();
 					   // Strips the source directory and one separator character to get a relative
 					   // path, then keeps its first component. For example, with source D:\Data,
 					   // the path D:\Data\A\b.txt gives A\b.txt and then A. A path shorter than
 					   // the source throws here; the empty catch skips it, but it stays in
-					   // srcMboxFiles.
+					   // selectedEntries.
 					   item	=	item.Substring(strSourceDirectory.Length + 1);
 					   int x =item.IndexOf('\\');
 					   if(x !=-1)
@@ -145,7 +145,7 @@ namespace BribeTia
 					catch{}
 				}
 			}
-			else if(	WipeMode + 1 == 5	)
+			else if(	wizardStep + 1 == 5	)
 			{
 				// The key is opened for writing. If it does not exist, nothing is saved or
 				// deleted, and the step still advances.
@@ -199,13 +199,13 @@ namespace BribeTia
 					rkey.Close();
 				}
 			}
-			else if(	WipeMode + 1 >= 6	)
+			else if(	wizardStep + 1 >= 6	)
 			{
 				try
 				{
 					// StartButton gets this text only when a wipe thread is started below. A click
 					// at that point pauses the worker at its next file or block during the
-					// question, sets IsRunning from the Yes or No answer, and then lets it go on.
+					// question, sets stopRequested from the Yes or No answer, and then lets it go on.
 					if(	StartButton.Text == StringTable.GetString(7249)	)
 					{
 						if(	wipeThread!= null	)
@@ -214,9 +214,9 @@ namespace BribeTia
 						MessageBoxButtons buttons = MessageBoxButtons.YesNo;
 						DialogResult result = MessageBox.Show(message,Caption, buttons, MessageBoxIcon.Question);
 						if(result == DialogResult.Yes)
-							IsRunning = true;
+							stopRequested = true;
 						else
-							 IsRunning = false;
+							 stopRequested = false;
 						if(	wipeThread!= null	)
 							wipeResumed.Set();
 					}
@@ -224,10 +224,10 @@ namespace BribeTia
 					{
 						currentSourceDirectory=strSourceDirectory;
 					   	// One progress unit per selected entry, whether a file, folder or drive.
-					   	WipeProgress.Maximum	=	srcMboxFiles.Count;
+					   	WipeProgress.Maximum	=	selectedEntries.Count;
 					   	FileWiper.WipeMethod wipeMethod;
 					   	string str1;
-					   	if(	srcMboxFiles.Count	== 0	)
+					   	if(	selectedEntries.Count	== 0	)
 					   	{
 					      		string message 	= StringTable.GetString(7321);
 					      		MessageBoxButtons buttons	= MessageBoxButtons.OK;
@@ -271,12 +271,12 @@ namespace BribeTia
 					       		DialogResult result = MessageBox.Show(message	,Caption	,buttons,MessageBoxIcon.Information);
 					       		return;
 					   		}
-					   	if(useSavedDisks)
+					   	if(listPhysicalDisks)
 					   	{
 					   		string message 	= "";
 					   		// The first entry is the drive, because the disk branches above add
 					   		// exactly one item.
-					   		string driveselected=srcMboxFiles[0].ToString();
+					   		string driveselected=selectedEntries[0].ToString();
 					   		message	= StringTable.GetString(7798)	
 					   		+driveselected
 					   		+StringTable.GetString(433)
@@ -292,7 +292,7 @@ namespace BribeTia
 					   	else
 					   	{
 						   	string message=	"";
-						   	string driveselected	=srcMboxFiles[0].ToString();
+						   	string driveselected	=selectedEntries[0].ToString();
 						   	if(	methodComboBox.SelectedIndex == 0	)
 				      				message	= StringTable.GetString(8021)	
 						       		+driveselected
@@ -405,7 +405,7 @@ namespace BribeTia
 						   	WriteReportValue((	StringTable.GetString(9203)	),	strTodaysDateAndTime	);
 						   	if(	allDisksCheckBox.Checked	)
 						   	{
-							   	if(	useSavedDisks	)
+							   	if(	listPhysicalDisks	)
 							   		WriteReportValue(	StringTable.GetString(6671)	,	StringTable.GetString(6505)	);
 						   	}		
 						   	else
@@ -459,7 +459,7 @@ namespace BribeTia
 							try
 							{
 							string temp=	StringTable.GetString(10048)	;
-							if(	useSavedDisks	)
+							if(	listPhysicalDisks	)
 							{
 								temp	=	StringTable.GetString(10109);
 								WriteReportLine(temp	);
@@ -485,11 +485,11 @@ namespace BribeTia
 						}
 					   	// The default for file wipes. The disk branches below replace it with the
 					   	// drive text.
-					   	string strDrive	=	srcMboxFiles[0].ToString();
+					   	string strDrive	=	selectedEntries[0].ToString();
 							
 					   	if(	allDisksCheckBox.Checked	)
 						{
-						   	if(	useSavedDisks	)
+						   	if(	listPhysicalDisks	)
 						   	{
 							   	wipeEntireDisk	=	true;
 				      				int n =	driveComboBox.SelectedIndex;
@@ -560,7 +560,7 @@ namespace BribeTia
 						   TitleLabel.Text		=	StringTable.GetString(10480)	;
 						   TitleLabel.Visible	=true;
 						   FileNameLabel.Visible	=	true;
-						   if(useSavedDisks)
+						   if(listPhysicalDisks)
 						   	FileNameLabel.Text	=	strDrive;
 						   else
 						   	FileNameLabel.Text	=	strDrive+StringTable.GetString(7049);
@@ -580,26 +580,26 @@ namespace BribeTia
 						   catch{}
 					   	}
 					   	SetProgress	(	-1	);
-						// Both branches start ProcessThread on a new thread, switch StartButton to the
+						// Both branches start RunWipe on a new thread, switch StartButton to the
 						// running text checked above, and disable Back.
 						if(	UseSecureMode	)
 						{
-							wipeThread	=	new System.Threading.Thread	(	new ThreadStart(	ProcessThread	)	);
+							wipeThread	=	new System.Threading.Thread	(	new ThreadStart(	RunWipe	)	);
 							if(	wipeThread!= null)
 							{
 								StartButton.Text	=	StringTable.GetString(7249);
 								backButton.Enabled=false;
 							}
 							wipeThread.Start();
-					      		// In secure mode this handler waits until ReportDeleteEvent is signaled,
+					      		// In secure mode this handler waits until wipeCompleted is signaled,
 					      		// handling the window's messages meanwhile, so that the worker's Invoke
 					      		// calls still run on the UI thread.
-					      		while(	!ReportDeleteEvent.WaitOne(50)	)
+					      		while(	!wipeCompleted.WaitOne(50)	)
 					      			Application.DoEvents();
 						}else
 						{
 							
-							wipeThread	=	new System.Threading.Thread	(	new ThreadStart(	ProcessThread	)	);
+							wipeThread	=	new System.Threading.Thread	(	new ThreadStart(	RunWipe	)	);
 							if(	wipeThread!= null)
 							{
 								StartButton.Text	=	StringTable.GetString(7249);
@@ -618,12 +618,12 @@ namespace BribeTia
 				}
 				return;
 			}
-			WipeMode++;
-			ApplyStep	(	WipeMode	);
+			wizardStep++;
+			ApplyStep	(	wizardStep	);
 			// On entering step 3, the tree and top-level folder list are cleared and treeLoader is
 			// started in the background. The folder tree is rebuilt from scratch each time this
 			// step is reached.
-			if(WipeMode==3)
+			if(wizardStep==3)
 			{
 				treeLoaded=	false;
 				if(	RootNode	!= null)

@@ -4,9 +4,9 @@
  * result, size, source-path and reset methods can be called from any thread. Each one checks
  * InvokeRequired on a control and, when called off the UI thread, calls itself again on the UI
  * thread through a delegate with the same arguments, so controls are only changed on the thread
- * that owns them. Fields such as FileCount, FileSize, TotalBytes and PassPrefix are read here to
- * fill the labels. ModeIndex decides which dialog the output button shows and how the output path
- * is built.
+ * that owns them. Fields such as FileCount, BytesWiped, TotalBytes and currentFolderText are read
+ * here to fill the labels. ModeIndex decides which dialog the output button shows and how the
+ * output path is built.
  */
 using System;
 using System.ComponentModel;
@@ -36,7 +36,7 @@ namespace BribeTia
 
         /// <summary>
         /// Shows a folder picker owned by this window's handle. On confirmation the chosen path is
-        /// written to pathTextBox and strSourceDirectory, and SourceNeedsRefresh is cleared.
+        /// written to pathTextBox and strSourceDirectory, and sourceIsFiles is cleared.
         /// </summary>
         private void OnBrowseSourceClicked(object sender, EventArgs e)
         {
@@ -46,7 +46,7 @@ namespace BribeTia
                 if (fsd.ShowDialog(this.Handle))
                 {
                     pathTextBox.Text = fsd.FileName;
-                    SourceNeedsRefresh = false;
+                    sourceIsFiles = false;
                     this.strSourceDirectory = fsd.FileName;
                 }
             }
@@ -277,9 +277,10 @@ namespace BribeTia
         }
 
         /// <summary>
-        /// Takes a progress code. Values above 0 set the bar and show "PassPrefix N of ", -1 shows
-        /// the free-space message, 0 shows "Cancelled", and -2 leaves the label text as it is. For
-        /// example, 3 sets the bar to 3 and the text to PassPrefix followed by " 3 of ".
+        /// Takes a progress code. Values above 0 set the bar and show "currentFolderText N of ", -1
+        /// shows the free-space message, 0 shows "Cancelled", and -2 leaves the label text as it
+        /// is. For example, 3 sets the bar to 3 and the text to currentFolderText followed by " 3
+        /// of ".
         /// </summary>
         private void SetProgress(int percent)
         {
@@ -330,14 +331,14 @@ namespace BribeTia
                 {
                     StatusLabel.Visible = true;
                     string statusText = string.Empty;
-                    statusText = statusText + PassPrefix + " " + percent.ToString() + " of ";
+                    statusText = statusText + currentFolderText + " " + percent.ToString() + " of ";
                     StatusLabel.Text = statusText;
                 }
                 else if (percent != -2)
                 {
                     StatusLabel.Visible = true;
                     string statusText = string.Empty;
-                    statusText = statusText + PassPrefix + " " + percent.ToString() + " of ";
+                    statusText = statusText + currentFolderText + " " + percent.ToString() + " of ";
                     StatusLabel.Text = statusText;
                 }
             }
@@ -347,7 +348,7 @@ namespace BribeTia
         }
 
         /// <summary>
-        /// Shows the folder being wiped, FileCount as the current item, and FileSize formatted by
+        /// Shows the folder being wiped, FileCount as the current item, and BytesWiped formatted by
         /// FileHelpers.FormatFileSize.
         /// </summary>
         private void ShowFileInfo(string FolderToWipe)
@@ -369,7 +370,7 @@ namespace BribeTia
                     CurrentItemLabel.Text = FileCount.ToString();
                     SizeCaptionLabel.Visible = true;
                     SizeLabel.Visible = true;
-                    string completed = FileHelpers.FormatFileSize(this.FileSize);
+                    string completed = FileHelpers.FormatFileSize(this.BytesWiped);
                     SizeLabel.Text = completed;
                 }
             }
@@ -419,9 +420,9 @@ namespace BribeTia
         }
 
         /// <summary>
-        /// Reports bytes done for FolderToWipe. With a positive count, the status shows PassPrefix
-        /// plus the formatted bytes, and the size label shows "formatted completed of formatted
-        /// TotalBytes".
+        /// Reports bytes done for FolderToWipe. With a positive count, the status shows
+        /// currentFolderText plus the formatted bytes, and the size label shows "formatted
+        /// completed of formatted TotalBytes".
         /// </summary>
         private void ShowTotalSize(string FolderToWipe, long completedBytes)
         {
@@ -439,7 +440,7 @@ namespace BribeTia
                         StatusLabel.Visible = true;
                         string statusText = string.Empty;
                         string completed = FileHelpers.FormatFileSize(completedBytes);
-                        statusText = statusText + PassPrefix + " " + completed;
+                        statusText = statusText + currentFolderText + " " + completed;
                         StatusLabel.Text = statusText;
                     }
 
@@ -454,7 +455,7 @@ namespace BribeTia
                     {
                         StatusLabel.Visible = true;
                         string statusText = string.Empty;
-                        statusText = "Wiping Free Space on drive: " + PassPrefix;
+                        statusText = "Wiping Free Space on drive: " + currentFolderText;
                         StatusLabel.Text = statusText;
                     }
                     else
@@ -499,7 +500,7 @@ namespace BribeTia
 
         /// <summary>
         /// Returns the window to idle: it hides the busy label, progress bar and status, drops the
-        /// wipeThread reference, restores the start button text and clears IsRunning. The later
+        /// wipeThread reference, restores the start button text and clears stopRequested. The later
         /// Enabled assignment leaves StartButton disabled.
         /// </summary>
         private void ResetUi()
@@ -515,7 +516,7 @@ namespace BribeTia
                     StatusLabel.Visible = false;
                     StartButton.Text = "Wipe It!";
                     StartButton.Enabled = false;
-                    IsRunning = false;
+                    stopRequested = false;
                 }
                 else
                 {

@@ -3,10 +3,10 @@
  * path in turn and then writing the outcome. First it fills labels with drive model details from
  * the registry, WMI and the DiskInfos list, with machine hardware details, and with the customer
  * fields. It also builds a report number from the machine serial and a counter kept in the
- * registry. Each entry of srcMboxFiles is then awaited through ReadFolderStructure, one after
- * another, until IsRunning is seen. Afterwards the shared counters FileCount, FolderCount,
- * FileSize and TotalFileSize decide the result text and log tag. The temporary HTML report is
- * rendered to a PDF at reportOutputPath, and in secure mode ReportDeleteEvent is set when the job is
+ * registry. Each entry of selectedEntries is then awaited through WipeSelectedEntry, one after
+ * another, until stopRequested is seen. Afterwards the shared counters FileCount, FolderCount,
+ * BytesWiped and BytesToWipe decide the result text and log tag. The temporary HTML report is
+ * rendered to a PDF at reportOutputPath, and in secure mode wipeCompleted is set when the job is
  * done.
  */
 using System;
@@ -31,14 +31,14 @@ namespace BribeTia
 
     /// <summary>
     /// Being async void, callers cannot await this method or catch its exceptions. In secure mode
-    /// the only completion signal is ReportDeleteEvent, and any exception that escapes the inner
+    /// the only completion signal is wipeCompleted, and any exception that escapes the inner
     /// catches ends in the message box at the bottom.
     /// </summary>
-    public async void ProcessThread()
+    public async void RunWipe()
     {
       DateTime startedAt;
       DateTime lastCheckedAt;
-      // Used later as bytes per sector to turn TotalFileSize into a sector count. It starts at 512
+      // Used later as bytes per sector to turn BytesToWipe into a sector count. It starts at 512
       // and is overwritten only when GetRootInfo runs for a non-CD source.
       uint thirdAwaitTag;
 
@@ -48,8 +48,8 @@ namespace BribeTia
         // cover only this run.
         FolderCount = 0;
         FileCount = 0;
-        TotalFileSize = 0;
-        FileSize = 0;
+        BytesToWipe = 0;
+        BytesWiped = 0;
         thirdAwaitTag = 512;
         startedAt = System.DateTime.Now;
         lastCheckedAt = System.DateTime.Now;
@@ -60,11 +60,11 @@ namespace BribeTia
           // HKCR\MyComputer\VolumeIndex. It then uses the model of the first CD entry in DiskInfos
           // whose label contains that value. If nothing is found, directoryPath stays empty;
           // IndexOf("") returns 0, so the first CD with a non-empty model is used.
-          if (useSavedDisks) // on cd or DVD
+          if (listPhysicalDisks) // on cd or DVD
           {
             string fileNamePattern;
 
-            fileNamePattern = srcMboxFiles[0].ToString();
+            fileNamePattern = selectedEntries[0].ToString();
 
             // first check if we can get cd label via the registry
             string directoryPath = string.Empty;
@@ -122,19 +122,19 @@ namespace BribeTia
             directoryPath = null;
             subKeyHandle = null;
 
-          } //if (useSavedDisks) // on cd or DVD
+          } //if (listPhysicalDisks) // on cd or DVD
           else // not a CD, DVD 
           {
             string currentFilePath;
             // Only the drive letter is kept, so "E:\Data\x.txt" gives "E".
-            currentFilePath = srcMboxFiles[0].ToString().Substring(0, 1);
+            currentFilePath = selectedEntries[0].ToString().Substring(0, 1);
             string overwritePattern = string.Empty;
             string sourceHtmlPath = string.Empty;
             string outputPdfPath;
 
             try
             {
-              overwritePattern = QueryWmiProperty(currentFilePath.ToString() + @":\");
+              overwritePattern = GetPhysicalDriveId(currentFilePath.ToString() + @":\");
               if (overwritePattern.Length > 0)
               {
                 string htmlContent = string.Empty;
@@ -221,14 +221,14 @@ namespace BribeTia
           subKeyName = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
           SetLabelText("lblSN", subKeyName);
 
-          if (!useSavedDisks)
+          if (!listPhysicalDisks)
           {
             FileInfo targetFile;
             string bytesWritten;
             uint secondAwaitTag;
             uint firstAwaitTag;
 
-            targetFile = new FileInfo(srcMboxFiles[0].ToString());
+            targetFile = new FileInfo(selectedEntries[0].ToString());
             // Run only for non-CD sources. thirdAwaitTag receives the sector size of the root of
             // the first selected path, and that value is used later for lblSectors and
             // lblBytesPerSector.
@@ -304,7 +304,7 @@ namespace BribeTia
 
           try
           {
-            documentTitle = QueryWmiProperty(randomFileName.ToString() + @":\");
+            documentTitle = GetPhysicalDriveId(randomFileName.ToString() + @":\");
             if (documentTitle.Length > 0)
             {
               string historyPath = string.Empty;
@@ -400,9 +400,9 @@ namespace BribeTia
           string lastRunStamp;
           // The three text boxes map, in order, to order number, email and company. An empty box
           // gives an empty label.
-          browserProfilePath = firstTextBox.Text.ToString();
-          cookiesPath = secondTextBox.Text.ToString();
-          lastRunStamp = thirdTextBox.Text.ToString();
+          browserProfilePath = orderNumberTextBox.Text.ToString();
+          cookiesPath = emailTextBox.Text.ToString();
+          lastRunStamp = companyTextBox.Text.ToString();
 
           if (lastRunStamp.Length > 0)
           {
@@ -440,18 +440,19 @@ namespace BribeTia
         int valueIndex = 0;
         int attemptCount;
 
-        for(attemptCount = 0;attemptCount<srcMboxFiles.Count;attemptCount++)
+        for(attemptCount = 0;attemptCount<selectedEntries.Count;attemptCount++)
         {
           try
           {
-            // While the stop question is open the run waits here. When IsRunning is true, the
-            // remaining selections are left unprocessed and the end of the run reports cancellation.
+            // While the stop question is open the run waits here. When stopRequested is true, the
+            // remaining selections are left unprocessed and the end of the run reports
+            // cancellation.
             wipeResumed.WaitOne();
-            if (IsRunning) {break;} // break for loop
+            if (stopRequested) {break;} // break for loop
 
             // In secure mode with SecureWipeCheckBox checked, bare drive roots such as "C:\"
             // (three characters or fewer) are skipped.
-            if (SecureWipeCheckBox.Checked && ((srcMboxFiles[attemptCount].ToString().Length) <= 3) && UseSecureMode)
+            if (SecureWipeCheckBox.Checked && ((selectedEntries[attemptCount].ToString().Length) <= 3) && UseSecureMode)
             {continue;} // go to next item in the loop
 
             try
@@ -462,18 +463,18 @@ namespace BribeTia
               if (targetDirectory.Length == 0)
               {
                 int clusterCount;
-                clusterCount = srcMboxFiles[attemptCount].ToString().IndexOf(@":\", 3);
+                clusterCount = selectedEntries[attemptCount].ToString().IndexOf(@":\", 3);
                 if (clusterCount != -1)
                 {
                   string stepLabel;
-                  stepLabel = srcMboxFiles[attemptCount].ToString().Substring(0, clusterCount);
+                  stepLabel = selectedEntries[attemptCount].ToString().Substring(0, clusterCount);
                   strSourceDirectory = stepLabel;
                   retryCount = strSourceDirectory.Length;
                   stepLabel = null;
                 }
                 else
                 {
-                  strSourceDirectory = srcMboxFiles[attemptCount].ToString().Substring(0, 3);
+                  strSourceDirectory = selectedEntries[attemptCount].ToString().Substring(0, 3);
                   retryCount = strSourceDirectory.Length;
                 }
               }
@@ -481,29 +482,29 @@ namespace BribeTia
             catch {}
 
             string logLine = string.Empty;
-            // PassPrefix is the parent folder, cut to its last 40 characters with "..." in front
-            // when longer. A 55-character folder becomes "..." plus its final 40 characters. An
-            // item with no backslash gets itself plus "\" instead.
-            int wipePassCount = srcMboxFiles[attemptCount].ToString().LastIndexOf('\\');
+            // currentFolderText is the parent folder, cut to its last 40 characters with "..." in
+            // front when longer. A 55-character folder becomes "..." plus its final 40 characters.
+            // An item with no backslash gets itself plus "\" instead.
+            int wipePassCount = selectedEntries[attemptCount].ToString().LastIndexOf('\\');
             if (wipePassCount != -1)
             {
-              logLine = srcMboxFiles[attemptCount].ToString().Substring(wipePassCount + 1);
-              PassPrefix = srcMboxFiles[attemptCount].ToString().Substring(0, wipePassCount);
+              logLine = selectedEntries[attemptCount].ToString().Substring(wipePassCount + 1);
+              currentFolderText = selectedEntries[attemptCount].ToString().Substring(0, wipePassCount);
               string previousPath;
-              previousPath = PassPrefix;
+              previousPath = currentFolderText;
               if (previousPath.Length > 40)
               {
                 previousPath = previousPath.Remove(0, previousPath.Length - 40);
                 previousPath = @"..." + previousPath;
               }
-              PassPrefix = previousPath;
+              currentFolderText = previousPath;
               wipePassCount = logLine.ToString().LastIndexOf('.');
               if (wipePassCount != -1) {logLine = logLine.ToString().Substring(0, wipePassCount);}
               previousPath = null;
             }
             else
             {
-              PassPrefix = srcMboxFiles[attemptCount].ToString() + "\\";
+              currentFolderText = selectedEntries[attemptCount].ToString() + "\\";
             }
 
             //
@@ -516,10 +517,10 @@ namespace BribeTia
             // valueIndex counts consecutive items sharing a parent folder and restarts at 1 when
             // the folder changes. C:\a\1.txt, C:\a\2.txt, C:\b\3.txt give 1, 2, 1. An item with no
             // backslash uses the loop index instead.
-            int sectorSize = srcMboxFiles[attemptCount].ToString().LastIndexOf('\\');
+            int sectorSize = selectedEntries[attemptCount].ToString().LastIndexOf('\\');
             if (sectorSize != -1)
             {
-              reportPath = srcMboxFiles[attemptCount].ToString().Substring(0, sectorSize);
+              reportPath = selectedEntries[attemptCount].ToString().Substring(0, sectorSize);
               if (reportPath == registryPath || registryPath.Length == 0) {valueIndex++;}
               else {valueIndex = 1;}
               registryPath = reportPath;
@@ -527,7 +528,7 @@ namespace BribeTia
             else {valueIndex = attemptCount;}
             // Each item is awaited before the next starts, so items are processed strictly one at
             // a time and in list order.
-            await ReadFolderStructure(valueIndex, 1, tempDirectory, srcMboxFiles[attemptCount].ToString(), "", thirdAwaitTag);
+            await WipeSelectedEntry(valueIndex, 1, tempDirectory, selectedEntries[attemptCount].ToString(), "", thirdAwaitTag);
 
             logLine = null;
             tempDirectory = null;
@@ -542,7 +543,7 @@ namespace BribeTia
         if (SecureWipeCheckBox.Checked)
         {
           // In secure mode a run that processed no files deletes the temporary report, signals
-          // ReportDeleteEvent and returns. No PDF is rendered, no message is shown and no files
+          // wipeCompleted and returns. No PDF is rendered, no message is shown and no files
           // are opened.
           if (UseSecureMode && !(FileCount > 0))
           {
@@ -551,7 +552,7 @@ namespace BribeTia
               File.Delete(reportCopyPath);
             }
             catch{}
-            bool result = ReportDeleteEvent.Set();
+            bool result = wipeCompleted.Set();
             return;
           }
 
@@ -561,16 +562,16 @@ namespace BribeTia
             // With the "All Files" filter and no pending source refresh, the selections are walked
             // from last to first. WipeEntry is called on each one that FileHelpers
             // reports as an empty directory.
-            if (!SourceNeedsRefresh && (payloadText == "All Files"))
+            if (!sourceIsFiles && (payloadText == "All Files"))
             {
-              int totalBytes = srcMboxFiles.Count - 1;
+              int totalBytes = selectedEntries.Count - 1;
               for(; totalBytes >= 0; totalBytes--)
               {
                 try
                 {
-                  if (FileHelpers.IsDirectoryEmpty(srcMboxFiles[totalBytes].ToString(), false))
+                  if (FileHelpers.IsDirectoryEmpty(selectedEntries[totalBytes].ToString(), false))
                   {
-                    var wipeScope = wiper.WipeEntry(srcMboxFiles[totalBytes].ToString(), FileWiper.WipeTargets.All);
+                    var wipeScope = wiper.WipeEntry(selectedEntries[totalBytes].ToString(), FileWiper.WipeTargets.All);
                   }
                 }
                 catch{}
@@ -586,8 +587,8 @@ namespace BribeTia
           string pdfTitle = "[ENDTK:" + FileCount + "-" + FolderCount;
           UpdateActivityLog(pdfTitle);
 
-          string scratchPath = FileHelpers.FormatFileSize(TotalFileSize);
-          string archivePath = FileHelpers.FormatFileSize(FileSize);
+          string scratchPath = FileHelpers.FormatFileSize(BytesToWipe);
+          string archivePath = FileHelpers.FormatFileSize(BytesWiped);
           // The size line lists the overwritten size first and the total second, for example "Data
           // size: 750 MB-1 GB".
           pdfTitle = "Data size" + ": " + archivePath + "-" + scratchPath;
@@ -597,10 +598,10 @@ namespace BribeTia
           try
           {
             // This uses integer division, so 750 of 1000 bytes gives 75 and 999 of 1000 gives 99.
-            // A TotalFileSize of zero throws here, and the catch then skips every label in this
+            // A BytesToWipe of zero throws here, and the catch then skips every label in this
             // block.
-            long bytesRemaining = (FileSize * 100) / TotalFileSize;
-            string currentKeyPath = SecsToYDHMS(FileSize);
+            long bytesRemaining = (BytesWiped * 100) / BytesToWipe;
+            string currentKeyPath = SecsToYDHMS(BytesWiped);
             string currentValueName = bytesRemaining.ToString() + "% " + "(" + currentKeyPath + ")";
             var progressPercent = wiper.GetTotalPasses();
             SetLabelText("lblPasses", progressPercent.ToString() + " pass(es)");
@@ -610,7 +611,7 @@ namespace BribeTia
             SetLabelText("lblProgress", currentValueName);
             // lblResult is set here only for a shortfall; when the sizes match, this block leaves
             // it unchanged.
-            if (TotalFileSize != FileSize)
+            if (BytesToWipe != BytesWiped)
             {
               SetLabelText("lblResult", "Incomplete");
             }
@@ -625,11 +626,11 @@ namespace BribeTia
             string finalPath = SecsToYDHMS((long)elapsed.TotalSeconds);
             SetLabelText("lblTotalTime", finalPath);
 
-            string secureName = TotalFileSize.ToString();
+            string secureName = BytesToWipe.ToString();
             SetLabelText("lblTotalBytes", secureName);
 
             // With 1,048,576 bytes and 512-byte sectors this gives 2048 sectors.
-            long fileLength = TotalFileSize / thirdAwaitTag;
+            long fileLength = BytesToWipe / thirdAwaitTag;
             SetLabelText("lblSectors", fileLength.ToString());
             SetLabelText("lblBytesPerSector", thirdAwaitTag.ToString());
 
@@ -646,14 +647,14 @@ namespace BribeTia
           string exitReason;
           // Cancellation takes precedence over a size shortfall, and the log tag below uses the
           // same order.
-          if (IsRunning) {exitReason = "The wipe was cancelled.";}
-          else if (TotalFileSize != FileSize) {exitReason = "The wipe finished, but not all data could be overwritten.";}
+          if (stopRequested) {exitReason = "The wipe was cancelled.";}
+          else if (BytesToWipe != BytesWiped) {exitReason = "The wipe finished, but not all data could be overwritten.";}
           else {exitReason = "The wipe completed successfully.";}
 
           try
           {
-            if (IsRunning) {UpdateActivityLog("[CANCELLED]");}
-            else if (TotalFileSize != FileSize) {UpdateActivityLog("[INCOMPLETE]");}
+            if (stopRequested) {UpdateActivityLog("[CANCELLED]");}
+            else if (BytesToWipe != BytesWiped) {UpdateActivityLog("[INCOMPLETE]");}
             else {UpdateActivityLog("[COMPLETE]");}
           }
           catch {}
@@ -707,12 +708,12 @@ namespace BribeTia
           // cancelled or completed. A rendering failure here is swallowed, and the temporary file
           // is still deleted.
           string renderedPath = "";
-          if (IsRunning) {renderedPath = "The wipe was cancelled.";}
+          if (stopRequested) {renderedPath = "The wipe was cancelled.";}
           else {renderedPath = "The wipe completed successfully.";}
 
           try
           {
-            if (IsRunning) {UpdateActivityLog("[CANCELLED]");}
+            if (stopRequested) {UpdateActivityLog("[CANCELLED]");}
             else {UpdateActivityLog("[COMPLETE]");}
           }
           catch {}
@@ -750,8 +751,9 @@ namespace BribeTia
 
         if (!UseSecureMode)
         {
-          // Outside secure mode, the activity log in installDirectory is opened with Notepad.exe and
-          // the PDF report with the program the system opens PDF files with, each only if it exists.
+          // Outside secure mode, the activity log in installDirectory is opened with Notepad.exe
+          // and the PDF report with the program the system opens PDF files with, each only if it
+          // exists.
           string renderStatus = installDirectory + @"\BribeTia_Reports.log";
           if (File.Exists(renderStatus))
           {
@@ -767,9 +769,9 @@ namespace BribeTia
 
         if (UseSecureMode)
         {
-          // Secure mode signals ReportDeleteEvent only after the report has been rendered and the
+          // Secure mode signals wipeCompleted only after the report has been rendered and the
           // temporary file removed.
-          ReportDeleteEvent.Set();
+          wipeCompleted.Set();
         }
 
         registryPath = null;
@@ -780,7 +782,7 @@ namespace BribeTia
         // in a plain message box; secure mode's waiter is still signaled.
         Exception caughtException = ex;
         System.Windows.Forms.DialogResult dr = System.Windows.Forms.MessageBox.Show(caughtException.Message);
-        if (UseSecureMode) {ReportDeleteEvent.Set();}
+        if (UseSecureMode) {wipeCompleted.Set();}
       }
     }
 

@@ -1,12 +1,12 @@
 /*
- * Collects wipe settings from the main window and acts on them in three ways. The ChooseLevel
- * handlers keep exactly one of the nineteen PassRadio buttons checked, and GenerateWipeScript
- * later reads that button back as a pass count. SaveShellEntry writes the three text boxes as
- * string values under a writable key in the classes root, and ToggleInputFields enables or
- * disables those same boxes from RegTrue. GenerateWipeScript joins string-table entries, the
- * chosen sources and the pass count into one text, stores it Base64-encoded under installDirectory
- * and can then run a helper twice in a row. The two hover handlers share buttonWidth and
- * buttonHeight, so the leave handler restores the size the enter handler saved.
+ * Collects wipe settings from the main window and acts on them in three ways. The SelectPasses
+ * handlers keep exactly one of the nineteen PassRadio buttons checked, and GenerateWipeScript later
+ * reads that button back as a pass count. SaveCustomerDetails writes the three text boxes as string
+ * values under a writable key in the classes root, and ToggleInputFields enables or disables those
+ * same boxes from editCustomerCheckBox. GenerateWipeScript joins string-table entries, the chosen
+ * sources and the pass count into one text, stores it Base64-encoded under installDirectory and can
+ * then run a helper twice in a row. The two hover handlers share buttonWidth and buttonHeight, so
+ * the leave handler restores the size the enter handler saved.
  */
 using System;
 using System.Drawing;
@@ -24,11 +24,11 @@ namespace BribeTia
     {
         /// <summary>
         /// Clears the other eighteen pass buttons and then checks PassRadio7, so only one level
-        /// stays selected; the other ChooseLevel handlers follow the same pattern for their own
+        /// stays selected; the other SelectPasses handlers follow the same pattern for their own
         /// number. The empty catch swallows any exception from a setter, and the remaining
         /// assignments are then skipped.
         /// </summary>
-        private void ChooseLevel7(object sender, EventArgs eventArgs)
+        private void SelectPasses7(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -58,9 +58,9 @@ namespace BribeTia
         }
 
         /// <summary>
-        /// Same exclusive selection as ChooseLevel7, leaving only PassRadio11 checked.
+        /// Same exclusive selection as SelectPasses7, leaving only PassRadio11 checked.
         /// </summary>
-        private void ChooseLevel11(object sender, EventArgs eventArgs)
+        private void SelectPasses11(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -87,7 +87,7 @@ namespace BribeTia
             catch { }
         }
 
-        private void ChooseLevel9(object sender, EventArgs eventArgs)
+        private void SelectPasses9(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -114,7 +114,7 @@ namespace BribeTia
             catch { }
         }
 
-        private void ChooseLevel10(object sender, EventArgs eventArgs)
+        private void SelectPasses10(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -148,7 +148,7 @@ namespace BribeTia
         {
         }
 
-        private void ChooseLevel12(object sender, EventArgs eventArgs)
+        private void SelectPasses12(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -175,7 +175,7 @@ namespace BribeTia
             catch { }
         }
 
-        private void ChooseLevel16(object sender, EventArgs eventArgs)
+        private void SelectPasses16(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -202,7 +202,7 @@ namespace BribeTia
             catch { }
         }
 
-        private void ChooseLevel17(object sender, EventArgs eventArgs)
+        private void SelectPasses17(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -229,7 +229,7 @@ namespace BribeTia
             catch { }
         }
 
-        private void ChooseLevel19(object sender, EventArgs eventArgs)
+        private void SelectPasses19(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -256,7 +256,7 @@ namespace BribeTia
             catch { }
         }
 
-        private void ChooseLevel8(object sender, EventArgs eventArgs)
+        private void SelectPasses8(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -283,7 +283,7 @@ namespace BribeTia
             catch { }
         }
 
-        private void ChooseLevel13(object sender, EventArgs eventArgs)
+        private void SelectPasses13(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -310,7 +310,7 @@ namespace BribeTia
             catch { }
         }
 
-        private void ChooseLevel14(object sender, EventArgs eventArgs)
+        private void SelectPasses14(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -337,7 +337,7 @@ namespace BribeTia
             catch { }
         }
 
-        private void ChooseLevel18(object sender, EventArgs eventArgs)
+        private void SelectPasses18(object sender, EventArgs eventArgs)
         {
             try
             {
@@ -365,16 +365,16 @@ namespace BribeTia
         }
 
         /// <summary>
-        /// Saves the three menu texts only when all three boxes are non-empty; otherwise it shows
-        /// the string-table message and writes nothing.
+        /// Saves the three customer details only when all three boxes are non-empty; otherwise it
+        /// shows the string-table message and writes nothing.
         /// </summary>
-        private void SaveShellEntry(object sender, EventArgs eventArgs)
+        private void SaveCustomerDetails(object sender, EventArgs eventArgs)
         {
             // flag is true when any box is empty. For example, "a", "b" and "" leave flag true, so
             // the message branch runs.
             bool flag;
-            if(!(firstTextBox.Text.ToString() == "") && !(secondTextBox.Text.ToString() == ""))
-                flag = thirdTextBox.Text.ToString() == "";
+            if(!(orderNumberTextBox.Text.ToString() == "") && !(emailTextBox.Text.ToString() == ""))
+                flag = companyTextBox.Text.ToString() == "";
             else
                 flag = true;
             if(flag)
@@ -386,16 +386,16 @@ namespace BribeTia
             }
             else
             {
-                string aa = firstTextBox.Text.ToString();
-                string bb = secondTextBox.Text.ToString();
-                string cc = thirdTextBox.Text.ToString();
+                string aa = orderNumberTextBox.Text.ToString();
+                string bb = emailTextBox.Text.ToString();
+                string cc = companyTextBox.Text.ToString();
                 // OpenSubKey with true asks for write access. It returns null when the key path
                 // does not exist, and then nothing is written and no message is shown.
                 Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(registryKeyPath, true);
                 if(registryKey != null)
                 {
                     // If one SetValue throws, the values after it are skipped, but the key is
-                    // still closed and RegTrue is still cleared below.
+                    // still closed and editCustomerCheckBox is still cleared below.
                     try
                     {
                         registryKey.SetValue(StringTable.Get(6151), aa, Microsoft.Win32.RegistryValueKind.String);
@@ -404,59 +404,61 @@ namespace BribeTia
                     }
                     catch { }
                     registryKey.Close();
-                    // RegTrue is cleared only when the key was opened. Under ToggleInputFields'
-                    // rule, an unchecked RegTrue goes with disabled text boxes.
-                    RegTrue.Checked = false;
+                    // editCustomerCheckBox is cleared only when the key was opened. Under
+                    // ToggleInputFields' rule, an unchecked editCustomerCheckBox goes with disabled
+                    // text boxes.
+                    editCustomerCheckBox.Checked = false;
                 }
             }
         }
 
         /// <summary>
-        /// Keeps the three text boxes in step with RegTrue: all enabled when it is checked, and all
-        /// disabled otherwise.
+        /// Keeps the three text boxes in step with editCustomerCheckBox: all enabled when it is
+        /// checked, and all disabled otherwise.
         /// </summary>
         private void ToggleInputFields(object sender, EventArgs eventArgs)
         {
-            if(RegTrue.Checked)
+            if(editCustomerCheckBox.Checked)
             {
-                firstTextBox.Enabled = true;
-                secondTextBox.Enabled = true;
-                thirdTextBox.Enabled = true;
+                orderNumberTextBox.Enabled = true;
+                emailTextBox.Enabled = true;
+                companyTextBox.Enabled = true;
                 // Moves focus to the first box so typing can start at once after the boxes are
                 // enabled.
-                firstTextBox.Select();
+                orderNumberTextBox.Select();
                 return;
             }
-            firstTextBox.Enabled = false;
-            secondTextBox.Enabled = false;
-            thirdTextBox.Enabled = false;
+            orderNumberTextBox.Enabled = false;
+            emailTextBox.Enabled = false;
+            companyTextBox.Enabled = false;
         }
 
         /// <summary>
         /// Both fields are set before ApplyStep is called, so they already hold their new values
-        /// when it runs with the incremented WipeMode.
+        /// when it runs with the incremented wizardStep.
         /// </summary>
-        private void AdvanceStep2(object sender, EventArgs eventArgs)
+        private void ChooseDiskWipe(object sender, EventArgs eventArgs)
         {
-            useSavedDisks = true;
+            listPhysicalDisks = true;
             selectedMode = 2;
-            WipeMode += 1;
-            ApplyStep(WipeMode);
+            wizardStep += 1;
+            ApplyStep(wizardStep);
         }
 
         /// <summary>
-        /// Highlights generateTab and makes it 10 pixels larger in each direction. For example, a
-        /// 100×30 button becomes 110×40.
+        /// Highlights thirdChoiceButton and makes it 10 pixels larger in each direction. For
+        /// example, a 100×30 button becomes 110×40.
         /// </summary>
-        private void GrowButtonOnHover(object sender, EventArgs eventArgs)
+        private void EnlargeThirdButtonOnEnter(object sender, EventArgs eventArgs)
         {
-            generateTab.UseVisualStyleBackColor = false;
-            generateTab.BackColor = Color.SkyBlue;
-            // The size before growing is kept in buttonWidth and buttonHeight; ShrinkButtonOnLeave
-            // restores exactly these values, for example from 110×40 back to 100×30.
-            buttonWidth = generateTab.Size.Width;
-            buttonHeight = generateTab.Size.Height;
-            generateTab.Size = new
+            thirdChoiceButton.UseVisualStyleBackColor = false;
+            thirdChoiceButton.BackColor = Color.SkyBlue;
+            // The size before growing is kept in buttonWidth and buttonHeight;
+            // RestoreThirdButtonOnLeave restores exactly these values, for example from 110×40 back
+            // to 100×30.
+            buttonWidth = thirdChoiceButton.Size.Width;
+            buttonHeight = thirdChoiceButton.Size.Height;
+            thirdChoiceButton.Size = new
                 Size(buttonWidth + 10, buttonHeight + 10);
         }
 
@@ -464,11 +466,11 @@ namespace BribeTia
         /// Undoes the hover look by restoring visual-style colouring, a white back colour and the
         /// saved size.
         /// </summary>
-        private void ShrinkButtonOnLeave(object sender, EventArgs eventArgs)
+        private void RestoreThirdButtonOnLeave(object sender, EventArgs eventArgs)
         {
-            generateTab.UseVisualStyleBackColor = true;
-            generateTab.BackColor = Color.White;
-            generateTab.Size = new
+            thirdChoiceButton.UseVisualStyleBackColor = true;
+            thirdChoiceButton.BackColor = Color.White;
+            thirdChoiceButton.Size = new
                 Size(buttonWidth, buttonHeight);
         }
 
@@ -494,10 +496,10 @@ namespace BribeTia
                     {
                         text += StringTable.Get(25390);
                         text += StringTable.Get(25385);
-                        // SourceNeedsRefresh chooses the source section. When it is false, the
+                        // sourceIsFiles chooses the source section. When it is false, the
                         // single path typed in pathTextBox is used; when it is true, every file
                         // picked in FileDialog is used, each under its own header entry.
-                        if(!SourceNeedsRefresh)
+                        if(!sourceIsFiles)
                         {
                             text += StringTable.Get(25467);
                             text += StringTable.Get(25385);
@@ -520,11 +522,11 @@ namespace BribeTia
                             text += StringTable.Get(25385);
                         }
 
-                        // Items from srcMboxFiles are appended after either source section, each
+                        // Items from selectedEntries are appended after either source section, each
                         // followed by the separator. An empty list adds nothing.
-                        for(int j = 0; j < srcMboxFiles.Count; j++)
+                        for(int j = 0; j < selectedEntries.Count; j++)
                         {
-                            text = string.Concat(text, srcMboxFiles[j]);
+                            text = string.Concat(text, selectedEntries[j]);
                             text += StringTable.Get(25385);
                         }
 
@@ -532,7 +534,7 @@ namespace BribeTia
                         text += StringTable.Get(25385);
                         // Starts at -1 so that "-1" is written when no pass button is checked.
                         // Testing runs from 19 down, so if several were checked the highest one
-                        // would win; the ChooseLevel handlers keep it to a single button.
+                        // would win; the SelectPasses handlers keep it to a single button.
                         int num2 = -1;
                         if(PassRadio19.Checked)
                             num2 = 19;

@@ -1,9 +1,9 @@
 /*
- * Provides the main window's event handlers for starting a wipe, choosing folders and files in a
+ * Provides the main window's event handlers for going back a step, choosing folders and files in a
  * tree, taking a dropped folder and preparing the session at load. OnFormLoad fills the method and
- * drive lists and creates a timestamped temporary folder before loading settings. The Start
+ * drive lists and creates a timestamped temporary folder before loading settings. The Back
  * handler either pauses a running wipeThread while a warning shows, or asks for confirmation,
- * adjusts WipeMode and passes it to ApplyStep. CollectCheckedPaths walks the tree built by
+ * adjusts wizardStep and passes it to ApplyStep. CollectCheckedPaths walks the tree built by
  * PopulateTree and gathers checked paths. The drag handlers store a single dropped path in the
  * user settings.
  */
@@ -27,7 +27,7 @@ namespace BribeTia
 {
     public partial class MainWindow : Form
     {
-        private void OnStartClicked(object sender, EventArgs e)
+        private void OnBackClicked(object sender, EventArgs e)
         {
             string question;
             MessageBoxButtons messageboxButtons;
@@ -52,22 +52,22 @@ namespace BribeTia
 
                 if (dr == DialogResult.Yes)
                 {
-                    isConfirmed = true;
-                    // WipeMode is decreased once on every confirmed start. If all disks are chosen
+                    backConfirmed = true;
+                    // wizardStep is decreased once on every confirmed Back. If all disks are chosen
                     // or the Start button is disabled and the value lands on 3, it is decreased
                     // again. For example, 4 becomes 3 and then 2 before ApplyStep runs.
-                    WipeMode--;
+                    wizardStep--;
 
 
                     if (allDisksCheckBox.Checked || StartButton.Enabled == false)
                     {
-                        if (WipeMode == 3)
+                        if (wizardStep == 3)
                         {
-                            WipeMode--;
+                            wizardStep--;
                         }
                     }
 
-                    ApplyStep(WipeMode);
+                    ApplyStep(wizardStep);
                 }
             }
         }
@@ -106,14 +106,14 @@ namespace BribeTia
             n.Nodes.Add("Unknown");
             int i = RootNode.Nodes.Add(n);
 
-            // Invoke runs PopulateTree2 on the UI thread and waits for it to finish.
-            Invoke(new MethodInvoker(PopulateTree2));
+            // Invoke runs ShowSourceTree on the UI thread and waits for it to finish.
+            Invoke(new MethodInvoker(ShowSourceTree));
 
 
         }
 
         /// <summary>
-        /// Visits every node recursively, whether or not it is checked. When SourceNeedsRefresh is
+        /// Visits every node recursively, whether or not it is checked. When sourceIsFiles is
         /// true, only checked files are returned. Otherwise only checked folders are returned, and
         /// if requireFilesCheckBox is checked, a folder also needs at least one file directly
         /// inside it.
@@ -137,7 +137,7 @@ namespace BribeTia
                             if (apath != null)
                             {
                                 FileAttributes attr = File.GetAttributes(apath);
-                                if (SourceNeedsRefresh)
+                                if (sourceIsFiles)
                                 {
                                     if ((attr & FileAttributes.Directory) != FileAttributes.Directory)
                                         retValue.Add(apath);
@@ -229,7 +229,7 @@ namespace BribeTia
         }
 
 
-        public static void BypassCertificateError()
+        public static void AcceptOnlyValidCertificates()
         {
 
             // Adds a handler that accepts a server certificate only when it has no SSL policy
@@ -287,8 +287,8 @@ namespace BribeTia
             }
             catch { }
             LoadConfiguration();
-            Check_disk();
-            BypassCertificateError();
+            LoadDiskInfos();
+            AcceptOnlyValidCertificates();
 
         }
     }

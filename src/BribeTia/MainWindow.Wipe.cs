@@ -29,7 +29,7 @@ namespace BribeTia
             InitializeComponent();
             // The folder box follows the setting that a dropped folder writes.
             Properties.Settings.Default.PropertyChanged += (sender, e) => pathTextBox.Text = Properties.Settings.Default.last_used_directory;
-            WipeMode = 1;
+            wizardStep = 1;
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace BribeTia
         /// The selected entries (files, folders or one drive) in wipe order, and their first
         /// folders below the source directory.
         /// </summary>
-        private ArrayList srcMboxFiles = new ArrayList();
+        private ArrayList selectedEntries = new ArrayList();
         private List<string> topLevelFolders = new List<string>();
         private List<string> ListSelectedPath = new List<string>();
         private string strSourceDirectory = "";
@@ -57,7 +57,7 @@ namespace BribeTia
         private string selectedDriveText = "";
         private string selectedDriveLetter = "";
         private string reportStartTime = "";
-        private string PassPrefix = "";
+        private string currentFolderText = "";
         private string OutputBase = "(No Method Selected)";
         private string SelectedFolder = "";
         private string StatusMessage = "";
@@ -73,11 +73,11 @@ namespace BribeTia
         private string reportOutputPath = "";
         private string Caption = "BribeTia";
         private string installDirectory = AppDomain.CurrentDomain.BaseDirectory;
-        private bool SourceNeedsRefresh = false;
+        private bool sourceIsFiles = false;
         /// <summary>
         /// True once the user has asked to stop the running wipe.
         /// </summary>
-        private bool IsRunning = false;
+        private bool stopRequested = false;
         private bool isFailed = false;
         private bool UseSecureMode = false;
         private bool wipeEntireDisk = false;
@@ -89,8 +89,8 @@ namespace BribeTia
         /// </summary>
         private long FileCount = 0;
         private long FolderCount = 0;
-        private long FileSize = 0;
-        private long TotalFileSize = 0;
+        private long BytesWiped = 0;
+        private long BytesToWipe = 0;
         private long TotalBytes = 0;
         private int ModeIndex = 0;
         private int WipeMethodIndex = -1;
@@ -100,9 +100,9 @@ namespace BribeTia
         private FileWiper wiper = new FileWiper();
         private Thread wipeThread;
         /// <summary>
-        /// Set by ProcessThread in secure mode when the run is over.
+        /// Set by RunWipe in secure mode when the run is over.
         /// </summary>
-        private AutoResetEvent ReportDeleteEvent = new AutoResetEvent(false);
+        private AutoResetEvent wipeCompleted = new AutoResetEvent(false);
         /// <summary>
         /// Reset while the stop question is open: the wipe waits on it before each entry, file and
         /// free-space block.
@@ -161,9 +161,9 @@ namespace BribeTia
                     savePassesCheckBox.Checked = true;
                     saveSettingsCheckBox.Checked = true;
                 }
-                firstTextBox.Text = key.GetValue(StringTable.Get(6151), "").ToString();
-                secondTextBox.Text = key.GetValue(StringTable.Get(6158), "").ToString();
-                thirdTextBox.Text = key.GetValue(StringTable.Get(6165), "").ToString();
+                orderNumberTextBox.Text = key.GetValue(StringTable.Get(6151), "").ToString();
+                emailTextBox.Text = key.GetValue(StringTable.Get(6158), "").ToString();
+                companyTextBox.Text = key.GetValue(StringTable.Get(6165), "").ToString();
                 key.Close();
             }
             catch { }
@@ -172,7 +172,7 @@ namespace BribeTia
         /// <summary>
         /// One entry for each ready drive, for the report's model lookups.
         /// </summary>
-        private void Check_disk()
+        private void LoadDiskInfos()
         {
             DiskInfos.Clear();
             foreach (DriveInfo drive in DriveInfo.GetDrives())
@@ -193,14 +193,14 @@ namespace BribeTia
         /// <summary>
         /// The \\.\PHYSICALDRIVEn id of the disk that holds the drive with that root.
         /// </summary>
-        private string QueryWmiProperty(string root)
+        private string GetPhysicalDriveId(string root)
         {
             return GetDiskProperty(root, "DeviceID");
         }
 
-        private string GetSystemDriveSerial()
+        private string GetSystemPhysicalDriveId()
         {
-            return QueryWmiProperty(Environment.GetFolderPath(Environment.SpecialFolder.System));
+            return GetPhysicalDriveId(Environment.GetFolderPath(Environment.SpecialFolder.System));
         }
 
         private string GetDriveModelFromLetter(string letter)
@@ -241,7 +241,7 @@ namespace BribeTia
         /// Runs on the UI thread: shows RootNode and puts the source folder's folders and files, at
         /// every depth, in place of the placeholder under the source node.
         /// </summary>
-        private void PopulateTree2()
+        private void ShowSourceTree()
         {
             DirectoryTree.Nodes.Clear();
             DirectoryTree.Nodes.Add(RootNode);
@@ -271,14 +271,15 @@ namespace BribeTia
         }
 
         /// <summary>
-        /// Lists in logBox, once each, what the run will wipe: the drive, each selected file, and the
-        /// files of each selected folder that pass the step-3 options. True when anything is listed.
+        /// Lists in logBox, once each, what the run will wipe: the drive, each selected file, and
+        /// the files of each selected folder that pass the step-3 options. True when anything is
+        /// listed.
         /// </summary>
         private bool LoadTargets()
         {
             logBox.Clear();
             HashSet<string> listed = new HashSet<string>();
-            foreach (object item in srcMboxFiles)
+            foreach (object item in selectedEntries)
             {
                 string entry = item.ToString();
                 try
@@ -295,8 +296,8 @@ namespace BribeTia
         }
 
         /// <summary>
-        /// The files at any depth of the folder that the step-3 options let through: the name filter
-        /// ("All Files" for every file), the last-written dates and the Archive attribute.
+        /// The files at any depth of the folder that the step-3 options let through: the name
+        /// filter ("All Files" for every file), the last-written dates and the Archive attribute.
         /// </summary>
         private List<string> SelectedFiles(string folder)
         {
@@ -319,9 +320,9 @@ namespace BribeTia
         /// the options select, then its emptied subfolders, deepest first. For a drive or disk the
         /// whole device is overwritten, or, without wipeEntireDisk, its free space.
         /// </summary>
-        private Task ReadFolderStructure(int itemNumber, int depth, string outputFolder, string path, string relativePath, uint bytesPerSector)
+        private Task WipeSelectedEntry(int itemNumber, int depth, string outputFolder, string path, string relativePath, uint bytesPerSector)
         {
-            if (IsRunning) return Task.CompletedTask;
+            if (stopRequested) return Task.CompletedTask;
             try
             {
                 if (allDisksCheckBox.Checked)
@@ -337,14 +338,14 @@ namespace BribeTia
                     foreach (string file in SelectedFiles(path))
                     {
                         wipeResumed.WaitOne();
-                        if (IsRunning) break;
+                        if (stopRequested) break;
                         WipeSelectedFile(file);
                     }
                     string[] folders = Directory.GetDirectories(path, "*", SearchOption.AllDirectories);
                     Array.Sort(folders, (a, b) => b.Length.CompareTo(a.Length));
                     foreach (string folder in folders)
                     {
-                        if (IsRunning || !FileHelpers.IsDirectoryEmpty(folder, false)) continue;
+                        if (stopRequested || !FileHelpers.IsDirectoryEmpty(folder, false)) continue;
                         if (wiper.WipeEntry(folder, FileWiper.WipeTargets.All) == FileWiper.WipeResult.Success) FolderCount++;
                         else isFailed = true;
                     }
@@ -355,20 +356,20 @@ namespace BribeTia
                 isFailed = true;
                 UpdateActivityLog("[FAILED] " + path + ": " + ex.Message);
             }
-            SetProgress(srcMboxFiles.IndexOf(path) + 1);
-            ShowResult(path, FileHelpers.FormatFileSize(FileSize), IsRunning ? "Cancelled" : "");
+            SetProgress(selectedEntries.IndexOf(path) + 1);
+            ShowResult(path, FileHelpers.FormatFileSize(BytesWiped), stopRequested ? "Cancelled" : "");
             return Task.CompletedTask;
         }
 
         private void WipeSelectedFile(string file)
         {
             long length = new FileInfo(file).Length;
-            TotalFileSize += length;
+            BytesToWipe += length;
             ShowFileInfo(file);
             FileWiper.WipeResult result = wiper.WipeFile(file);
             if (result == FileWiper.WipeResult.Success)
             {
-                FileSize += length;
+                BytesWiped += length;
                 FileCount++;
                 UpdateActivityLog("[WIPED] " + file);
             }
@@ -377,7 +378,7 @@ namespace BribeTia
                 isFailed = true;
                 UpdateActivityLog("[FAILED] " + file + ": " + result + " " + FileWiper.LastError);
             }
-            ShowTotalSize(file, FileSize);
+            ShowTotalSize(file, BytesWiped);
         }
 
         /// <summary>
@@ -387,7 +388,7 @@ namespace BribeTia
         /// </summary>
         private void WipeDrive(string drive, uint bytesPerSector)
         {
-            TotalFileSize += TotalBytes;
+            BytesToWipe += TotalBytes;
             long written = 0;
             if (wipeEntireDisk)
             {
@@ -407,7 +408,7 @@ namespace BribeTia
                 FileStream stream = new FileStream(fillFile, FileMode.CreateNew, FileAccess.Write, FileShare.None);
                 try
                 {
-                    while (written < TotalBytes && wipeResumed.WaitOne() && !IsRunning && wiper.WipeStream(ref stream) == FileWiper.WipeResult.Success)
+                    while (written < TotalBytes && wipeResumed.WaitOne() && !stopRequested && wiper.WipeStream(ref stream) == FileWiper.WipeResult.Success)
                     {
                         written = Math.Min(stream.Position, TotalBytes);
                         ShowTotalSize(drive, written);
@@ -420,10 +421,10 @@ namespace BribeTia
                     File.Delete(fillFile);
                 }
             }
-            FileSize += written;
+            BytesWiped += written;
             FileCount++;
             UpdateActivityLog("[WIPED] " + drive + ": " + FileHelpers.FormatFileSize(written));
-            ShowTotalSize(drive, FileSize);
+            ShowTotalSize(drive, BytesWiped);
         }
 
         /// <summary>
@@ -451,7 +452,7 @@ namespace BribeTia
         }
 
         /// <summary>
-        /// Appends a time-stamped line to the activity log that ProcessThread opens at the end.
+        /// Appends a time-stamped line to the activity log that RunWipe opens at the end.
         /// </summary>
         private void UpdateActivityLog(string entry)
         {

@@ -2,11 +2,11 @@
  * Drives the erase wizard by showing and hiding controls for each step number and filling the
  * target and method lists. ApplyStep is the single entry point: a call from a worker thread is
  * re-sent to the UI thread, and the step is then applied there and recorded in currentStep. Step 1
- * caches a value from GetSystemDriveSerial in cachedPath, which step 2 parses to mark the system
- * disk among the disks counted by the native GetDiskConnected. Steps 2 to 5 read shared flags
- * (selectedMode, useSavedDisks, isConfirmed) and the allDisksCheckBox state set in step 2, so
- * steps are expected to run in order. ToIndex and FromIndex translate between WipeMethod values
- * and integer positions.
+ * caches a value from GetSystemPhysicalDriveId in systemDiskId, which step 2 parses to mark the
+ * system disk among the disks counted by the native GetDiskConnected. Steps 2 to 5 read shared
+ * flags (selectedMode, listPhysicalDisks, backConfirmed) and the allDisksCheckBox state set in step
+ * 2, so steps are expected to run in order. ToIndex and FromIndex translate between WipeMethod
+ * values and integer positions.
  */
 using System;
 using System.Drawing;
@@ -50,14 +50,14 @@ namespace BribeTia
                     {
                         try
                         {
-                            // A failure or an empty result leaves cachedPath unchanged, so an
+                            // A failure or an empty result leaves systemDiskId unchanged, so an
                             // earlier value, or the initial empty string, is what step 2 later
                             // parses.
-                            string serial = GetSystemDriveSerial();
+                            string driveId = GetSystemPhysicalDriveId();
 
-                            if (serial.Length > 0)
+                            if (driveId.Length > 0)
                             {
-                                cachedPath = serial;
+                                systemDiskId = driveId;
                             }
                         }
                         catch { }
@@ -123,7 +123,7 @@ namespace BribeTia
                             // With saved disks the list holds numbered physical disks and a single
                             // method; otherwise it holds ready local drive letters and two
                             // methods.
-                            if (useSavedDisks)
+                            if (listPhysicalDisks)
                             {
                                 methodComboBox.Items.Clear();
 
@@ -141,10 +141,10 @@ namespace BribeTia
                                 {
                                     Int32 systemDiskIndex = 0;
 
-                                    // systemDiskIndex stays 0 when cachedPath is empty or its
+                                    // systemDiskIndex stays 0 when systemDiskId is empty or its
                                     // remainder will not parse as a 16-bit number, so disk 0 then
                                     // gets the system marker.
-                                    if (cachedPath.Length > 0)
+                                    if (systemDiskId.Length > 0)
                                     {
                                         try
                                         {
@@ -152,7 +152,7 @@ namespace BribeTia
                                             // for example, a remainder of "2" with four disks
                                             // connected lists disks 0 to 3 and adds the suffix to
                                             // entry 2 only.
-                                            string diskNumber = cachedPath.Replace(DataWiper.StringTable.GetString(0x1988), "");
+                                            string diskNumber = systemDiskId.Replace(DataWiper.StringTable.GetString(0x1988), "");
                                             systemDiskIndex = System.Convert.ToInt16(diskNumber);
                                         }
                                         catch { }
@@ -260,9 +260,9 @@ namespace BribeTia
                         mainTabs.TabPages[0].Text = DataWiper.StringTable.GetString(0x1A50);
                         mainTabs.TabPages.Remove(settingsTab);
 
-                        // The options group and confirm button appear only while isConfirmed is
+                        // The options group and confirm button appear only while backConfirmed is
                         // false.
-                        if (isConfirmed == false)
+                        if (backConfirmed == false)
                         {
                             OptionsGroup.Visible = true;
                             confirmButton.Visible = true;
@@ -529,15 +529,15 @@ namespace BribeTia
         /// Holds the step 1 result; step 2 strips a prefix from it and parses the rest as the
         /// system disk number, and only when it is non-empty.
         /// </summary>
-        private string cachedPath = "";
+        private string systemDiskId = "";
         /// <summary>
         /// While false, step 3 shows the options group and the confirm button.
         /// </summary>
-        private bool isConfirmed = false;
+        private bool backConfirmed = false;
         /// <summary>
         /// True makes step 2 list numbered physical disks; false makes it list ready local drives.
         /// </summary>
-        private bool useSavedDisks = true;
+        private bool listPhysicalDisks = true;
         /// <summary>
         /// Set to the step number each time ApplyStep runs on the UI thread, including for -1.
         /// </summary>
@@ -546,6 +546,6 @@ namespace BribeTia
         /// Value 1 makes step 2 check secure wipe and keep the existing target and method lists.
         /// </summary>
         private int selectedMode = 0;
-        private int WipeMode = 0;
+        private int wizardStep = 0;
     }
 }

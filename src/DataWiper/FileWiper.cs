@@ -104,7 +104,7 @@ namespace DataWiper
         /// stays.
         /// </summary>
         private long fileLength;    // size of the specified file in bytes
-        private bool keepFileOpen;    // if true, each pass opens and closes the file itself
+        private bool openFileEachPass;    // if true, each pass opens and closes the file itself
 
         /// <summary>
         /// Chooses the pass list in the switch of every wipe method. A value with no matching case
@@ -247,10 +247,10 @@ namespace DataWiper
         /// When true, WritePass opens and closes the file around every pass. When false, WipeFile
         /// opens it once before the first pass and closes it after the last.
         /// </summary>
-        public bool KeepFileOpen
+        public bool OpenFileEachPass
         {
-            get { return keepFileOpen; }
-            set { keepFileOpen = value; }
+            get { return openFileEachPass; }
+            set { openFileEachPass = value; }
         }
 
         /// <summary>
@@ -526,7 +526,7 @@ namespace DataWiper
             {                
                 // In per-pass mode the file is opened here and closed in the finally block. A
                 // failed open returns its code before anything is written.
-                if (keepFileOpen)
+                if (openFileEachPass)
                 {
                     // open the file for this pass
                     WipeResult openResult = this.OpenFile();
@@ -606,7 +606,7 @@ namespace DataWiper
             {
                 // Per-pass mode always closes the file here, whether the pass succeeded, was
                 // cancelled or failed. In single-open mode WipeFile closes it instead.
-                if (keepFileOpen)
+                if (openFileEachPass)
                 {
                     // close the file
                     this.CloseFile();
@@ -1893,7 +1893,7 @@ namespace DataWiper
             currentPass = 0; // reset the pass counter
             cancelled = false;  // Make sure we start erasure with no cancellation requests
 
-            if (keepFileOpen == false)   // if this is false, the file is opened here once for all passes
+            if (openFileEachPass == false)   // if this is false, the file is opened here once for all passes
             {
                 // OpenFile's failure code, such as FileNotFound, AttributeFailed or OpenFailed, is
                 // returned unchanged.
@@ -2212,7 +2212,7 @@ namespace DataWiper
             {   // close file
                 // The finally block runs on every return inside the switch, so in single-open mode
                 // the file is closed before any error code leaves this method.
-                if(keepFileOpen==false)  // otherwise each pass has already closed the file
+                if(openFileEachPass==false)  // otherwise each pass has already closed the file
                 { 
                     CloseFile(); 
                 }

@@ -45,7 +45,7 @@ namespace BribeTia.Tests
             driver.Get<ComboBox>("methodComboBox").SelectedIndex = method;
             driver.Raise("OnNextButtonClick");
             driver.Raise("OnNextButtonClick");
-            Assert.Equal(5, driver.Get<int>("WipeMode"));
+            Assert.Equal(5, driver.Get<int>("wizardStep"));
             driver.Get<ComboBox>("ModeCombo").SelectedIndex = 11;
             driver.Set("UseSecureMode", true);
             driver.Raise("OnNextButtonClick");
@@ -57,16 +57,16 @@ namespace BribeTia.Tests
             using (WindowDriver driver = new WindowDriver())
             {
                 string drive = driver.MakeFolder("drive", "kept.txt");
-                driver.Raise("SwitchToStepTwo");
-                driver.Get<System.Collections.ArrayList>("srcMboxFiles").Add(drive);
+                driver.Raise("ChooseDriveWipe");
+                driver.Get<System.Collections.ArrayList>("selectedEntries").Add(drive);
                 driver.Set("TotalBytes", 100000L);
                 FileWiper.LowMemoryMode = true;
                 driver.Set("UseSecureMode", true);
 
-                driver.Call("ProcessThread");
+                driver.Call("RunWipe");
 
-                Assert.Equal(100000L, driver.Get<long>("FileSize"));
-                Assert.Equal(100000L, driver.Get<long>("TotalFileSize"));
+                Assert.Equal(100000L, driver.Get<long>("BytesWiped"));
+                Assert.Equal(100000L, driver.Get<long>("BytesToWipe"));
                 Assert.Equal(new[] { Path.Combine(drive, "kept.txt") }, Directory.GetFileSystemEntries(drive));
                 Assert.Contains("[COMPLETE]", driver.ActivityLog());
             }
@@ -80,7 +80,7 @@ namespace BribeTia.Tests
                 string volume = driver.MakeFolder("volume");
                 string disks = MakeDisks(driver, volume.Replace('/', '_'), "other");
                 byte[] other = File.ReadAllBytes(Path.Combine(disks, "other"));
-                driver.Raise("SwitchToStepTwo");
+                driver.Raise("ChooseDriveWipe");
 
                 WipeDrive(driver, volume, 1);
 
@@ -103,7 +103,7 @@ namespace BribeTia.Tests
                 sizes.SetValue("65711", (ImageSize / 2).ToString());
                 try
                 {
-                    driver.Raise("AdvanceStep2");
+                    driver.Raise("ChooseDiskWipe");
                     Assert.Equal(new object[] { "65710" + StringTable.Get(6580), "65711" }, driver.Get<ComboBox>("driveComboBox").Items.Cast<object>());
 
                     WipeDrive(driver, "65711", 0);
@@ -117,7 +117,7 @@ namespace BribeTia.Tests
                 Assert.All(after.Take(ImageSize / 2), b => Assert.Equal(0xFF, b));
                 Assert.Equal(before.Skip(ImageSize / 2), after.Skip(ImageSize / 2));
                 Assert.Equal(system, File.ReadAllBytes(Path.Combine(disks, "65710")));
-                Assert.Equal((long)ImageSize / 2, driver.Get<long>("FileSize"));
+                Assert.Equal((long)ImageSize / 2, driver.Get<long>("BytesWiped"));
             }
         }
 
@@ -126,7 +126,7 @@ namespace BribeTia.Tests
         {
             using (WindowDriver driver = new WindowDriver())
             {
-                driver.Raise("SwitchToStepTwo");
+                driver.Raise("ChooseDriveWipe");
                 driver.Get<ComboBox>("driveComboBox").SelectedItem = "/";
                 driver.Get<ComboBox>("methodComboBox").SelectedIndex = 1;
 
@@ -134,7 +134,7 @@ namespace BribeTia.Tests
 
                 Assert.Equal(new[] { StringTable.Get(6893) }, driver.Messages);
                 Assert.Equal(2, driver.Get<int>("currentStep"));
-                Assert.Empty(driver.Get<System.Collections.ArrayList>("srcMboxFiles"));
+                Assert.Empty(driver.Get<System.Collections.ArrayList>("selectedEntries"));
             }
         }
     }

@@ -24,7 +24,7 @@ namespace BribeTia.Tests
                 driver.ReachFileWipeStep(Path.Combine(source, "picked"));
                 driver.Get<TextBox>("filterTextBox").Text = "*.txt";
                 driver.Get<ComboBox>("ModeCombo").SelectedIndex = 11;
-                driver.Get<TextBox>("firstTextBox").Text = "ORDER-4711";
+                driver.Get<TextBox>("orderNumberTextBox").Text = "ORDER-4711";
                 string kept = File.ReadAllText(Path.Combine(source, "picked/deep/c.log"));
 
                 driver.Raise("OnNextButtonClick");
@@ -116,7 +116,7 @@ namespace BribeTia.Tests
                     driver.Set("reportCopyPath", driver.Install + "report.html");
                     driver.Set("reportOutputPath", driver.Install + "report.pdf");
 
-                    driver.Call("ProcessThread");
+                    driver.Call("RunWipe");
                 }
                 finally
                 {
@@ -164,13 +164,13 @@ namespace BribeTia.Tests
         {
             using (WindowDriver driver = new WindowDriver())
             {
-                driver.Raise("AdvanceStep");
+                driver.Raise("ChooseFileWipe");
                 driver.Raise("OnNextButtonClick");
-                Assert.Equal(2, driver.Get<int>("WipeMode"));
+                Assert.Equal(2, driver.Get<int>("wizardStep"));
 
-                driver.Set("WipeMode", 3);
+                driver.Set("wizardStep", 3);
                 driver.Raise("OnNextButtonClick");
-                Assert.Equal(3, driver.Get<int>("WipeMode"));
+                Assert.Equal(3, driver.Get<int>("wizardStep"));
                 Assert.Equal(new[] { StringTable.Get(6801), StringTable.Get(7054) }, driver.Messages);
             }
         }

@@ -30,7 +30,7 @@ namespace BribeTia.Tests
             {
                 driver.Call("LoadConfiguration");
                 driver.Get<RadioButton>("PassRadio2").Checked = true;
-                driver.Raise("ChooseLevel13");
+                driver.Raise("SelectPasses13");
                 driver.Get<CheckBox>("savePassesCheckBox").Checked = true;
 
                 Assert.Equal(new[] { 13 }, PassRadios(driver).Select((radio, i) => radio.Checked ? i + 1 : 0).Where(n => n > 0));
@@ -45,13 +45,13 @@ namespace BribeTia.Tests
 
                 restarted.Get<CheckBox>("saveSettingsCheckBox").Checked = false;
                 restarted.Get<CheckBox>("linkedOptionCheckBox").Checked = true;
-                restarted.Set("WipeMode", 4);
+                restarted.Set("wizardStep", 4);
                 restarted.Raise("OnNextButtonClick");
                 key = Registry.ClassesRoot.OpenSubKey(driver.RegistryKey);
                 Assert.Null(key.GetValue(StringTable.Get(7236)));
                 Assert.Null(key.GetValue(StringTable.Get(7208)));
                 Assert.False(restarted.Get<CheckBox>("linkedOptionCheckBox").Checked);
-                Assert.Equal(5, restarted.Get<int>("WipeMode"));
+                Assert.Equal(5, restarted.Get<int>("wizardStep"));
             }
         }
 
@@ -61,19 +61,19 @@ namespace BribeTia.Tests
             using (WindowDriver driver = new WindowDriver())
             {
                 driver.Call("LoadConfiguration");
-                driver.Get<CheckBox>("RegTrue").Checked = true;
-                TextBox[] boxes = { driver.Get<TextBox>("firstTextBox"), driver.Get<TextBox>("secondTextBox"), driver.Get<TextBox>("thirdTextBox") };
+                driver.Get<CheckBox>("editCustomerCheckBox").Checked = true;
+                TextBox[] boxes = { driver.Get<TextBox>("orderNumberTextBox"), driver.Get<TextBox>("emailTextBox"), driver.Get<TextBox>("companyTextBox") };
                 Assert.All(boxes, box => Assert.True(box.Enabled));
                 boxes[0].Text = "ORDER-1";
                 boxes[2].Text = "ACME";
 
-                driver.Raise("SaveShellEntry");
+                driver.Raise("SaveCustomerDetails");
                 Assert.Null(Registry.ClassesRoot.OpenSubKey(driver.RegistryKey).GetValue(StringTable.Get(6151)));
                 boxes[1].Text = "it@acme.example";
-                driver.Raise("SaveShellEntry");
+                driver.Raise("SaveCustomerDetails");
 
                 Assert.Equal(new[] { StringTable.Get(25297) }, driver.Messages);
-                Assert.False(driver.Get<CheckBox>("RegTrue").Checked);
+                Assert.False(driver.Get<CheckBox>("editCustomerCheckBox").Checked);
                 Assert.All(boxes, box => Assert.False(box.Enabled));
                 // Made only now, so that its answerer cannot take the box raised by driver's window.
                 using (WindowDriver restarted = new WindowDriver())
@@ -81,7 +81,7 @@ namespace BribeTia.Tests
                     restarted.Set("registryKeyPath", driver.RegistryKey);
                     restarted.Call("LoadConfiguration");
                     Assert.Equal(new[] { "ORDER-1", "it@acme.example", "ACME" },
-                        new[] { "firstTextBox", "secondTextBox", "thirdTextBox" }.Select(name => restarted.Get<TextBox>(name).Text));
+                        new[] { "orderNumberTextBox", "emailTextBox", "companyTextBox" }.Select(name => restarted.Get<TextBox>(name).Text));
                 }
             }
         }
@@ -94,8 +94,8 @@ namespace BribeTia.Tests
                 driver.Get<CheckBox>("verifyCheckBox").Checked = true;
                 driver.Get<CheckBox>("SecureWipeCheckBox").Checked = true;
                 driver.Get<TextBox>("pathTextBox").Text = "/data/old";
-                driver.Get<System.Collections.ArrayList>("srcMboxFiles").Add("/data/old/mail");
-                driver.Raise("ChooseLevel7");
+                driver.Get<System.Collections.ArrayList>("selectedEntries").Add("/data/old/mail");
+                driver.Raise("SelectPasses7");
 
                 driver.Raise("GenerateWipeScript");
 
@@ -176,16 +176,16 @@ namespace BribeTia.Tests
         {
             using (WindowDriver driver = new WindowDriver())
             {
-                driver.Raise("SwitchToStepTwo");
-                driver.Set("WipeMode", 4);
+                driver.Raise("ChooseDriveWipe");
+                driver.Set("wizardStep", 4);
 
-                driver.Raise("OnStartClicked");
-                Assert.Equal(2, driver.Get<int>("WipeMode"));
+                driver.Raise("OnBackClicked");
+                Assert.Equal(2, driver.Get<int>("wizardStep"));
                 Assert.Equal(2, driver.Get<int>("currentStep"));
 
                 driver.Set("wipeThread", new Thread(() => { }));
-                driver.Raise("OnStartClicked");
-                Assert.Equal(2, driver.Get<int>("WipeMode"));
+                driver.Raise("OnBackClicked");
+                Assert.Equal(2, driver.Get<int>("wizardStep"));
                 Assert.Equal(new[] { BribeTia.Messages.applicationisstillruning, BribeTia.Messages.error_wipe_forcequit }, driver.Messages);
             }
         }
@@ -197,7 +197,7 @@ namespace BribeTia.Tests
             {
                 string source = driver.MakeFolder("source", "picked/a.txt", "picked/deep/b.txt", "other/c.txt");
                 driver.Window.Show();
-                driver.Raise("AdvanceStep");
+                driver.Raise("ChooseFileWipe");
                 driver.Get<TextBox>("pathTextBox").Text = source;
                 driver.Raise("OnNextButtonClick");
                 DateTime limit = DateTime.Now.AddSeconds(20);
@@ -216,7 +216,7 @@ namespace BribeTia.Tests
 
                 driver.Raise("OnNextButtonClick");
                 Assert.Equal(new[] { Path.Combine(source, "picked"), Path.Combine(source, "picked", "deep") },
-                    driver.Get<System.Collections.ArrayList>("srcMboxFiles").Cast<string>().OrderBy(path => path));
+                    driver.Get<System.Collections.ArrayList>("selectedEntries").Cast<string>().OrderBy(path => path));
                 Assert.Equal(new[] { "picked" }, driver.Get<System.Collections.Generic.List<string>>("topLevelFolders"));
                 Assert.Equal(new[] { Path.Combine(source, "picked", "a.txt"), Path.Combine(source, "picked", "deep", "b.txt") },
                     driver.Get<RichTextBox>("logBox").Lines.Where(line => line.Length > 0).OrderBy(line => line));

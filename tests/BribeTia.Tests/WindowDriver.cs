@@ -74,10 +74,10 @@ namespace BribeTia.Tests
         /// </summary>
         public void ReachFileWipeStep(params string[] selected)
         {
-            Raise("AdvanceStep");
+            Raise("ChooseFileWipe");
             Get<TextBox>("pathTextBox").Text = Path.GetDirectoryName(selected[0]);
-            Get<System.Collections.ArrayList>("srcMboxFiles").AddRange(selected);
-            Set("WipeMode", 5);
+            Get<System.Collections.ArrayList>("selectedEntries").AddRange(selected);
+            Set("wizardStep", 5);
             Set("UseSecureMode", true);
         }
 
