@@ -37,10 +37,10 @@ namespace BribeTia
     public async void RunWipe()
     {
       DateTime startedAt;
-      DateTime lastCheckedAt;
+      DateTime finishedAt;
       // Used later as bytes per sector to turn BytesToWipe into a sector count. It starts at 512
       // and is overwritten only when GetRootInfo runs for a non-CD source.
-      uint thirdAwaitTag;
+      uint bytesPerSector;
 
       try
       {
@@ -50,64 +50,63 @@ namespace BribeTia
         FileCount = 0;
         BytesToWipe = 0;
         BytesWiped = 0;
-        thirdAwaitTag = 512;
+        bytesPerSector = 512;
         startedAt = System.DateTime.Now;
-        lastCheckedAt = System.DateTime.Now;
+        finishedAt = System.DateTime.Now;
 
         try
         {
           // The CD/DVD path looks up a registry value named after the first selected path, under
           // HKCR\MyComputer\VolumeIndex. It then uses the model of the first CD entry in DiskInfos
-          // whose label contains that value. If nothing is found, directoryPath stays empty;
+          // whose label contains that value. If nothing is found, model stays empty;
           // IndexOf("") returns 0, so the first CD with a non-empty model is used.
           if (listPhysicalDisks) // on cd or DVD
           {
-            string fileNamePattern;
+            string firstEntry;
 
-            fileNamePattern = selectedEntries[0].ToString();
+            firstEntry = selectedEntries[0].ToString();
 
             // first check if we can get cd label via the registry
-            string directoryPath = string.Empty;
+            string model = string.Empty;
 
-            RegistryKey subKeyHandle;
+            RegistryKey volumeIndexKey;
 
-            subKeyHandle = Registry.ClassesRoot.OpenSubKey(@"MyComputer\VolumeIndex");
-            if (subKeyHandle != null)
+            volumeIndexKey = Registry.ClassesRoot.OpenSubKey(@"MyComputer\VolumeIndex");
+            if (volumeIndexKey != null)
             {
-              Object registryValue;
+              Object volumeValue;
               try
               {
-                registryValue = subKeyHandle.GetValue(fileNamePattern);
-                if (registryValue != null)
+                volumeValue = volumeIndexKey.GetValue(firstEntry);
+                if (volumeValue != null)
                 {
-                  if (registryValue.ToString() != "")
+                  if (volumeValue.ToString() != "")
                   {
-                    directoryPath = registryValue.ToString();
-                    directoryPath = directoryPath.Trim();
+                    model = volumeValue.ToString();
+                    model = model.Trim();
                   }
                 }
-                registryValue = null;
               }
               catch {}
-              subKeyHandle.Close();
+              volumeIndexKey.Close();
             }
 
-            int fileCount;
+            int diskIndex;
 
-            for (fileCount = 0; (fileCount < DiskInfos.Count); fileCount++)
+            for (diskIndex = 0; (diskIndex < DiskInfos.Count); diskIndex++)
             {
               try
               {
                 // Entries that throw, for example one with a null label or model, are skipped by
                 // the empty catch, and the loop goes on.
-                if (DiskInfos[fileCount].strType == "CD"
-                  && (DiskInfos[fileCount].strLabel.IndexOf(directoryPath) != -1))
+                if (DiskInfos[diskIndex].strType == "CD"
+                  && (DiskInfos[diskIndex].strLabel.IndexOf(model) != -1))
                 // use model if its not blank
                 {
-                  if (DiskInfos[fileCount].strModel.Length > 0)
+                  if (DiskInfos[diskIndex].strModel.Length > 0)
                   {
-                    directoryPath = DiskInfos[fileCount].strModel;
-                    directoryPath = directoryPath.Trim();
+                    model = DiskInfos[diskIndex].strModel;
+                    model = model.Trim();
                     break;
                   }
                 }
@@ -115,332 +114,291 @@ namespace BribeTia
               catch{}
             }
 
-            SetLabelText("lblModel", directoryPath);
-            SetLabelText("lblModel2", directoryPath);
-
-            fileNamePattern = null;
-            directoryPath = null;
-            subKeyHandle = null;
+            SetLabelText("lblModel", model);
+            SetLabelText("lblModel2", model);
 
           } //if (listPhysicalDisks) // on cd or DVD
           else // not a CD, DVD 
           {
-            string currentFilePath;
+            string driveLetter;
             // Only the drive letter is kept, so "E:\Data\x.txt" gives "E".
-            currentFilePath = selectedEntries[0].ToString().Substring(0, 1);
-            string overwritePattern = string.Empty;
-            string sourceHtmlPath = string.Empty;
-            string outputPdfPath;
+            driveLetter = selectedEntries[0].ToString().Substring(0, 1);
+            string driveId = string.Empty;
+            string volumeModel = string.Empty;
+            string driveModel;
 
             try
             {
-              overwritePattern = GetPhysicalDriveId(currentFilePath.ToString() + @":\");
-              if (overwritePattern.Length > 0)
+              driveId = GetPhysicalDriveId(driveLetter + @":\");
+              if (driveId.Length > 0)
               {
-                string htmlContent = string.Empty;
-                string tempFilePath;
+                string volumeText = string.Empty;
+                string scsiPortName;
 
                 // A result such as "\\.\PHYSICALDRIVE1" becomes "1", so the registry value name
                 // becomes "HARDWARE\DEVICEMAP\Scsi\Scsi Port 1".
-                overwritePattern = overwritePattern.Replace(@"\\.\PHYSICALDRIVE", "");
-                tempFilePath = "HARDWARE\\DEVICEMAP\\Scsi\\Scsi Port " + overwritePattern;
+                driveId = driveId.Replace(@"\\.\PHYSICALDRIVE", "");
+                scsiPortName = "HARDWARE\\DEVICEMAP\\Scsi\\Scsi Port " + driveId;
 
-                RegistryKey runKey;
+                RegistryKey volumeIndexKey;
 
-                runKey = Registry.ClassesRoot.OpenSubKey(@"MyComputer\VolumeIndex");
-                if (runKey != null)
+                volumeIndexKey = Registry.ClassesRoot.OpenSubKey(@"MyComputer\VolumeIndex");
+                if (volumeIndexKey != null)
                 {
-                  Object enumeratedEntry;
+                  Object volumeValue;
                   try
                   {
-                    enumeratedEntry = runKey.GetValue(tempFilePath);
-                    if (enumeratedEntry != null)
+                    volumeValue = volumeIndexKey.GetValue(scsiPortName);
+                    if (volumeValue != null)
                     {
-                      if (enumeratedEntry.ToString() != "")
+                      if (volumeValue.ToString() != "")
                       {
-                        htmlContent = enumeratedEntry.ToString();
-                        htmlContent = htmlContent.Trim();
+                        volumeText = volumeValue.ToString();
+                        volumeText = volumeText.Trim();
                       }
                     }
-                    enumeratedEntry = null;
                   }
                   catch {}
 
-                  runKey.Close();
+                  volumeIndexKey.Close();
                 }
 
-                int entryCount;
+                int diskIndex;
 
-                for (entryCount = 0; (entryCount < DiskInfos.Count); entryCount++)
+                for (diskIndex = 0; (diskIndex < DiskInfos.Count); diskIndex++)
                 {
                   try
                   {
                     // A matching CD entry with a model ends the search at once. Any other matching
                     // entry only sets the registry text as a fallback, so a later CD match can
                     // still replace it.
-                    if (DiskInfos[entryCount].strLabel.IndexOf(htmlContent) != -1)
+                    if (DiskInfos[diskIndex].strLabel.IndexOf(volumeText) != -1)
                     {
-                      if (DiskInfos[entryCount].strType == "CD")
+                      if (DiskInfos[diskIndex].strType == "CD")
                       {
-                        if (DiskInfos[entryCount].strModel.Length > 0)
+                        if (DiskInfos[diskIndex].strModel.Length > 0)
                         {
-                          sourceHtmlPath = DiskInfos[entryCount].strModel;
-                          sourceHtmlPath = sourceHtmlPath.Trim();
+                          volumeModel = DiskInfos[diskIndex].strModel;
+                          volumeModel = volumeModel.Trim();
                           break;
                         }
                       }
 
-                      if ((sourceHtmlPath.Length == 0) && (htmlContent.Length > 0)) {sourceHtmlPath = htmlContent;}
+                      if ((volumeModel.Length == 0) && (volumeText.Length > 0)) {volumeModel = volumeText;}
                     }
                   }
                   catch{}
                 }
-                htmlContent = null;
-                tempFilePath = null;
-                runKey = null;
-              } //if (overwritePattern.Length > 0)
+              } //if (driveId.Length > 0)
             }
             catch{}
 
             // lblModel shows the model derived from the drive letter, while lblModel2 gets the
             // registry or DiskInfos text found above, which may be empty.
-            outputPdfPath = GetDriveModelFromLetter(currentFilePath);
+            driveModel = GetDriveModelFromLetter(driveLetter);
 
-            SetLabelText("lblModel", outputPdfPath); // Show drive model name instead of UDSI
+            SetLabelText("lblModel", driveModel); // Show drive model name instead of UDSI
 
-            SetLabelText("lblModel2", sourceHtmlPath);
-
-            currentFilePath = null;
-            overwritePattern = null;
-            sourceHtmlPath = null;
-            outputPdfPath = null;
+            SetLabelText("lblModel2", volumeModel);
           }// not a CD, DVD
 
-          string subKeyName;
+          string timestamp;
           // The current local time in "yyyy-MM-dd HH:mm:ss" form fills lblSN.
-          subKeyName = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-          SetLabelText("lblSN", subKeyName);
+          timestamp = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+          SetLabelText("lblSN", timestamp);
 
           if (!listPhysicalDisks)
           {
-            FileInfo targetFile;
-            string bytesWritten;
-            uint secondAwaitTag;
-            uint firstAwaitTag;
+            FileInfo firstFile;
+            uint sectorsPerCluster;
+            uint clusters;
 
-            targetFile = new FileInfo(selectedEntries[0].ToString());
-            // Run only for non-CD sources. thirdAwaitTag receives the sector size of the root of
+            firstFile = new FileInfo(selectedEntries[0].ToString());
+            // Run only for non-CD sources. bytesPerSector receives the sector size of the root of
             // the first selected path, and that value is used later for lblSectors and
             // lblBytesPerSector.
-            bytesWritten = GetRootInfo(targetFile.Directory.Root.FullName, out secondAwaitTag, out thirdAwaitTag, out firstAwaitTag, out firstAwaitTag);
-            targetFile = null;
+            GetRootInfo(firstFile.Directory.Root.FullName, out sectorsPerCluster, out bytesPerSector, out clusters, out clusters);
           }
 
-          string valueName;
-          int keyIndex;
-          RegistryKey hiveKey;
-          string tempFolderPath;
+          string serial;
+          int reportCount;
+          RegistryKey programKey;
+          string reportNumber;
 
           // The report number is built as serial + "_" + counter. With serial "ABC123" and a
           // stored ReportCount of 4, the count is written back as 5 and the label reads
           // "ABC123_5". A missing key or an empty value gives "_1".
-          valueName = GetMachineSerialNumber();
-          if (valueName == "") {valueName = "UNKNOWN";}
-          keyIndex = 1;
-          hiveKey = Registry.ClassesRoot.OpenSubKey(registryKeyPath, true);
-          if (hiveKey != null)
+          serial = GetMachineSerialNumber();
+          if (serial == "") {serial = "UNKNOWN";}
+          reportCount = 1;
+          programKey = Registry.ClassesRoot.OpenSubKey(registryKeyPath, true);
+          if (programKey != null)
           {
-            Object pendingResult;
+            Object storedCount;
             try
             {
-              pendingResult = hiveKey.GetValue("ReportCount");
-              if (pendingResult != null && pendingResult.ToString() != "")
+              storedCount = programKey.GetValue("ReportCount");
+              if (storedCount != null && storedCount.ToString() != "")
               {
                 // Convert.ToInt16 limits the stored count to the Int16 range. A larger value
-                // throws, so keyIndex stays 1 and the registry value is not updated.
-                keyIndex = Convert.ToInt16(pendingResult);
-                keyIndex++;
+                // throws, so reportCount stays 1 and the registry value is not updated.
+                reportCount = Convert.ToInt16(storedCount);
+                reportCount++;
               }
-              hiveKey.SetValue("ReportCount", keyIndex, RegistryValueKind.DWord);
-              pendingResult = null;
+              programKey.SetValue("ReportCount", reportCount, RegistryValueKind.DWord);
             }
             catch {}
-            hiveKey.Close();
+            programKey.Close();
           }
-          tempFolderPath = valueName + "_" + keyIndex.ToString();
-          SetLabelText("lblReportNo", tempFolderPath);
-
-          subKeyName = null;
-          valueName = null;
-          hiveKey = null;
-          tempFolderPath = null;
+          reportNumber = serial + "_" + reportCount.ToString();
+          SetLabelText("lblReportNo", reportNumber);
         }
         catch {}
 
         try
         {
-          string errorMessage;
-          string wipeLogPath;
-          string volumeRoot;
-          string randomFileName;
-          string documentTitle;
-          string fileSuffix;
-          string backupPath;
-          string statusText;
-          string cacheFolderPath;
+          string processor;
+          string memory;
+          string windowsFolder;
+          string systemDriveLetter;
+          string systemDriveId;
+          string systemDiskModel;
+          string modelNumber;
+          string boardMaker;
+          string cpuMaker;
 
-          errorMessage = HardwareInfo.GetProcessorInformation();
-          SetLabelText("lblProductName", errorMessage);
+          processor = HardwareInfo.GetProcessorInformation();
+          SetLabelText("lblProductName", processor);
 
-          wipeLogPath = HardwareInfo.GetPhysicalMemory();
-          SetLabelText("lblSysMem", wipeLogPath);
+          memory = HardwareInfo.GetPhysicalMemory();
+          SetLabelText("lblSysMem", memory);
 
           // The same drive lookup used above is repeated here for the drive holding the Windows
           // folder, and its result fills lblUTMInfo.
-          volumeRoot = Environment.GetFolderPath(Environment.SpecialFolder.Windows); // get system WINDOWS folder
-          randomFileName = volumeRoot.Substring(0, 1);
-          documentTitle = string.Empty;
-          fileSuffix = string.Empty;
+          windowsFolder = Environment.GetFolderPath(Environment.SpecialFolder.Windows); // get system WINDOWS folder
+          systemDriveLetter = windowsFolder.Substring(0, 1);
+          systemDriveId = string.Empty;
+          systemDiskModel = string.Empty;
 
           try
           {
-            documentTitle = GetPhysicalDriveId(randomFileName.ToString() + @":\");
-            if (documentTitle.Length > 0)
+            systemDriveId = GetPhysicalDriveId(systemDriveLetter + @":\");
+            if (systemDriveId.Length > 0)
             {
-              string historyPath = string.Empty;
-              string recentDocsPath;
+              string volumeText = string.Empty;
+              string scsiPortName;
 
-              documentTitle = documentTitle.Replace(@"\\.\PHYSICALDRIVE", "");
-              recentDocsPath = "HARDWARE\\DEVICEMAP\\Scsi\\Scsi Port " + documentTitle;
+              systemDriveId = systemDriveId.Replace(@"\\.\PHYSICALDRIVE", "");
+              scsiPortName = "HARDWARE\\DEVICEMAP\\Scsi\\Scsi Port " + systemDriveId;
 
-              RegistryKey mruKey;
+              RegistryKey volumeIndexKey;
 
-              mruKey = Registry.ClassesRoot.OpenSubKey(@"MyComputer\VolumeIndex");
-              if (mruKey != null)
+              volumeIndexKey = Registry.ClassesRoot.OpenSubKey(@"MyComputer\VolumeIndex");
+              if (volumeIndexKey != null)
               {
-                Object mruValue;
+                Object volumeValue;
                 try
                 {
-                  mruValue = mruKey.GetValue(recentDocsPath);
-                  if (mruValue != null)
+                  volumeValue = volumeIndexKey.GetValue(scsiPortName);
+                  if (volumeValue != null)
                   {
-                    if (mruValue.ToString() != "")
+                    if (volumeValue.ToString() != "")
                     {
-                      historyPath = mruValue.ToString();
-                      historyPath = historyPath.Trim();
+                      volumeText = volumeValue.ToString();
+                      volumeText = volumeText.Trim();
                     }
                   }
-                  mruValue = null;
                 }
                 catch {}
 
-                mruKey.Close();
+                volumeIndexKey.Close();
               }
 
-              int mruIndex;
+              int diskIndex;
 
-              for (mruIndex = 0; (mruIndex < DiskInfos.Count); mruIndex++)
+              for (diskIndex = 0; (diskIndex < DiskInfos.Count); diskIndex++)
               {
                 try
                 {
-                  if (DiskInfos[mruIndex].strLabel.IndexOf(historyPath) != -1)
+                  if (DiskInfos[diskIndex].strLabel.IndexOf(volumeText) != -1)
                   {
-                    if (DiskInfos[mruIndex].strType == "CD")
+                    if (DiskInfos[diskIndex].strType == "CD")
                     {
-                      if (DiskInfos[mruIndex].strModel.Length > 0)
+                      if (DiskInfos[diskIndex].strModel.Length > 0)
                       {
-                        fileSuffix = DiskInfos[mruIndex].strModel;
-                        fileSuffix = fileSuffix.Trim();
+                        systemDiskModel = DiskInfos[diskIndex].strModel;
+                        systemDiskModel = systemDiskModel.Trim();
                         break;
                       }
                     }
 
-                    if ((fileSuffix.Length == 0) && (historyPath.Length > 0)) {fileSuffix = historyPath;}
+                    if ((systemDiskModel.Length == 0) && (volumeText.Length > 0)) {systemDiskModel = volumeText;}
                   }
                 }
                 catch{}
               }
-
-              historyPath = null;
-              recentDocsPath = null;
-              mruKey = null;
             }
           }
           catch{}
 
-          SetLabelText("lblUTMInfo", fileSuffix);
+          SetLabelText("lblUTMInfo", systemDiskModel);
 
-          backupPath = HardwareInfo.GetModelNumber();
-          SetLabelText("lblModelNo", backupPath);
+          modelNumber = HardwareInfo.GetModelNumber();
+          SetLabelText("lblModelNo", modelNumber);
 
-          statusText = HardwareInfo.GetBoardMaker(); // System.Model name.
-          SetLabelText("lblManufacturer", statusText);
+          boardMaker = HardwareInfo.GetBoardMaker(); // System.Model name.
+          SetLabelText("lblManufacturer", boardMaker);
 
-          cacheFolderPath = HardwareInfo.GetCPUManufacturer();
-          SetLabelText("lblCPUMfg", cacheFolderPath);
+          cpuMaker = HardwareInfo.GetCPUManufacturer();
+          SetLabelText("lblCPUMfg", cpuMaker);
 
           SetLabelText("lblCPU", "N/A");
-
-          errorMessage = null;
-          wipeLogPath = null;
-          volumeRoot = null;
-          randomFileName = null;
-          documentTitle = null;
-          fileSuffix = null;
-          backupPath = null;
-          statusText = null;
-          cacheFolderPath = null;
         }
         catch {}
 
         try
         {
-          string browserProfilePath;
-          string cookiesPath;
-          string lastRunStamp;
+          string orderNumber;
+          string email;
+          string company;
           // The three text boxes map, in order, to order number, email and company. An empty box
           // gives an empty label.
-          browserProfilePath = orderNumberTextBox.Text.ToString();
-          cookiesPath = emailTextBox.Text.ToString();
-          lastRunStamp = companyTextBox.Text.ToString();
+          orderNumber = orderNumberTextBox.Text;
+          email = emailTextBox.Text;
+          company = companyTextBox.Text;
 
-          if (lastRunStamp.Length > 0)
+          if (company.Length > 0)
           {
-            SetLabelText("lblCompany", lastRunStamp);
+            SetLabelText("lblCompany", company);
           }
           else
           {
             SetLabelText("lblCompany", "");
           }
-          if (cookiesPath.Length > 0)
+          if (email.Length > 0)
           {
-            SetLabelText("lblEmail", cookiesPath);
+            SetLabelText("lblEmail", email);
           }
           else
           {
             SetLabelText("lblEmail", "");
           }
-          if (browserProfilePath.Length > 0)
+          if (orderNumber.Length > 0)
           {
-            SetLabelText("lblOrderNo", browserProfilePath);
+            SetLabelText("lblOrderNo", orderNumber);
           }
           else
           {
             SetLabelText("lblOrderNo", "");
           }
-
-          browserProfilePath = null;
-          cookiesPath = null;
-          lastRunStamp = null;
         }
         catch {}
 
-        int retryCount = strSourceDirectory.Length;
-        string registryPath = string.Empty;
-        int valueIndex = 0;
-        int attemptCount;
+        string previousFolder = string.Empty;
+        int itemNumber = 0;
+        int entryIndex;
 
-        for(attemptCount = 0;attemptCount<selectedEntries.Count;attemptCount++)
+        for(entryIndex = 0;entryIndex<selectedEntries.Count;entryIndex++)
         {
           try
           {
@@ -452,7 +410,7 @@ namespace BribeTia
 
             // In secure mode with SecureWipeCheckBox checked, bare drive roots such as "C:\"
             // (three characters or fewer) are skipped.
-            if (SecureWipeCheckBox.Checked && ((selectedEntries[attemptCount].ToString().Length) <= 3) && UseSecureMode)
+            if (SecureWipeCheckBox.Checked && ((selectedEntries[entryIndex].ToString().Length) <= 3) && UseSecureMode)
             {continue;} // go to next item in the loop
 
             try
@@ -462,78 +420,66 @@ namespace BribeTia
               // first three characters are used, for example "D:\".
               if (targetDirectory.Length == 0)
               {
-                int clusterCount;
-                clusterCount = selectedEntries[attemptCount].ToString().IndexOf(@":\", 3);
-                if (clusterCount != -1)
+                int rootEnd;
+                rootEnd = selectedEntries[entryIndex].ToString().IndexOf(@":\", 3);
+                if (rootEnd != -1)
                 {
-                  string stepLabel;
-                  stepLabel = selectedEntries[attemptCount].ToString().Substring(0, clusterCount);
-                  strSourceDirectory = stepLabel;
-                  retryCount = strSourceDirectory.Length;
-                  stepLabel = null;
+                  strSourceDirectory = selectedEntries[entryIndex].ToString().Substring(0, rootEnd);
                 }
                 else
                 {
-                  strSourceDirectory = selectedEntries[attemptCount].ToString().Substring(0, 3);
-                  retryCount = strSourceDirectory.Length;
+                  strSourceDirectory = selectedEntries[entryIndex].ToString().Substring(0, 3);
                 }
               }
             }
             catch {}
 
-            string logLine = string.Empty;
+            string fileTitle = string.Empty;
             // currentFolderText is the parent folder, cut to its last 40 characters with "..." in
             // front when longer. A 55-character folder becomes "..." plus its final 40 characters.
             // An item with no backslash gets itself plus "\" instead.
-            int wipePassCount = selectedEntries[attemptCount].ToString().LastIndexOf('\\');
-            if (wipePassCount != -1)
+            int separatorIndex = selectedEntries[entryIndex].ToString().LastIndexOf('\\');
+            if (separatorIndex != -1)
             {
-              logLine = selectedEntries[attemptCount].ToString().Substring(wipePassCount + 1);
-              currentFolderText = selectedEntries[attemptCount].ToString().Substring(0, wipePassCount);
-              string previousPath;
-              previousPath = currentFolderText;
-              if (previousPath.Length > 40)
+              fileTitle = selectedEntries[entryIndex].ToString().Substring(separatorIndex + 1);
+              currentFolderText = selectedEntries[entryIndex].ToString().Substring(0, separatorIndex);
+              string shownFolder;
+              shownFolder = currentFolderText;
+              if (shownFolder.Length > 40)
               {
-                previousPath = previousPath.Remove(0, previousPath.Length - 40);
-                previousPath = @"..." + previousPath;
+                shownFolder = shownFolder.Remove(0, shownFolder.Length - 40);
+                shownFolder = @"..." + shownFolder;
               }
-              currentFolderText = previousPath;
-              wipePassCount = logLine.ToString().LastIndexOf('.');
-              if (wipePassCount != -1) {logLine = logLine.ToString().Substring(0, wipePassCount);}
-              previousPath = null;
+              currentFolderText = shownFolder;
+              separatorIndex = fileTitle.LastIndexOf('.');
+              if (separatorIndex != -1) {fileTitle = fileTitle.Substring(0, separatorIndex);}
             }
             else
             {
-              currentFolderText = selectedEntries[attemptCount].ToString() + "\\";
+              currentFolderText = selectedEntries[entryIndex].ToString() + "\\";
             }
 
             //
             // Start creating the folder structure.
             //
 
-            string tempDirectory = string.Empty;
-            string pdfOutputName = string.Empty;
-            string reportPath = string.Empty;
-            // valueIndex counts consecutive items sharing a parent folder and restarts at 1 when
+            string outputFolder = string.Empty;
+            string folder = string.Empty;
+            // itemNumber counts consecutive items sharing a parent folder and restarts at 1 when
             // the folder changes. C:\a\1.txt, C:\a\2.txt, C:\b\3.txt give 1, 2, 1. An item with no
             // backslash uses the loop index instead.
-            int sectorSize = selectedEntries[attemptCount].ToString().LastIndexOf('\\');
-            if (sectorSize != -1)
+            int folderEnd = selectedEntries[entryIndex].ToString().LastIndexOf('\\');
+            if (folderEnd != -1)
             {
-              reportPath = selectedEntries[attemptCount].ToString().Substring(0, sectorSize);
-              if (reportPath == registryPath || registryPath.Length == 0) {valueIndex++;}
-              else {valueIndex = 1;}
-              registryPath = reportPath;
+              folder = selectedEntries[entryIndex].ToString().Substring(0, folderEnd);
+              if (folder == previousFolder || previousFolder.Length == 0) {itemNumber++;}
+              else {itemNumber = 1;}
+              previousFolder = folder;
             }
-            else {valueIndex = attemptCount;}
+            else {itemNumber = entryIndex;}
             // Each item is awaited before the next starts, so items are processed strictly one at
             // a time and in list order.
-            await WipeSelectedEntry(valueIndex, 1, tempDirectory, selectedEntries[attemptCount].ToString(), "", thirdAwaitTag);
-
-            logLine = null;
-            tempDirectory = null;
-            pdfOutputName = null;
-            reportPath = null;
+            await WipeSelectedEntry(itemNumber, 1, outputFolder, selectedEntries[entryIndex].ToString(), "", bytesPerSector);
           }
           catch {}
         }// for loop
@@ -552,47 +498,46 @@ namespace BribeTia
               File.Delete(reportCopyPath);
             }
             catch{}
-            bool result = wipeCompleted.Set();
+            wipeCompleted.Set();
             return;
           }
 
           try
           {
-            string payloadText = filterTextBox.Text;
-            // With the "All Files" filter and no pending source refresh, the selections are walked
+            string filter = filterTextBox.Text;
+            // With the "All Files" filter and a folder source, the selections are walked
             // from last to first. WipeEntry is called on each one that FileHelpers
             // reports as an empty directory.
-            if (!sourceIsFiles && (payloadText == "All Files"))
+            if (!sourceIsFiles && (filter == "All Files"))
             {
-              int totalBytes = selectedEntries.Count - 1;
-              for(; totalBytes >= 0; totalBytes--)
+              int emptyIndex = selectedEntries.Count - 1;
+              for(; emptyIndex >= 0; emptyIndex--)
               {
                 try
                 {
-                  if (FileHelpers.IsDirectoryEmpty(selectedEntries[totalBytes].ToString(), false))
+                  if (FileHelpers.IsDirectoryEmpty(selectedEntries[emptyIndex].ToString(), false))
                   {
-                    var wipeScope = wiper.WipeEntry(selectedEntries[totalBytes].ToString(), FileWiper.WipeTargets.All);
+                    wiper.WipeEntry(selectedEntries[emptyIndex].ToString(), FileWiper.WipeTargets.All);
                   }
                 }
                 catch{}
               }
             }
-            payloadText = null;
           }
           catch {}
 
           //--------------------------------------------------------
-          lastCheckedAt = System.DateTime.Now;
+          finishedAt = System.DateTime.Now;
           // With 12 files and 3 folders this logs "[ENDTK:12-3".
-          string pdfTitle = "[ENDTK:" + FileCount + "-" + FolderCount;
-          UpdateActivityLog(pdfTitle);
+          string logLine = "[ENDTK:" + FileCount + "-" + FolderCount;
+          UpdateActivityLog(logLine);
 
-          string scratchPath = FileHelpers.FormatFileSize(BytesToWipe);
-          string archivePath = FileHelpers.FormatFileSize(BytesWiped);
+          string totalSize = FileHelpers.FormatFileSize(BytesToWipe);
+          string wipedSize = FileHelpers.FormatFileSize(BytesWiped);
           // The size line lists the overwritten size first and the total second, for example "Data
           // size: 750 MB-1 GB".
-          pdfTitle = "Data size" + ": " + archivePath + "-" + scratchPath;
-          UpdateActivityLog(pdfTitle);
+          logLine = "Data size" + ": " + wipedSize + "-" + totalSize;
+          UpdateActivityLog(logLine);
 
           //--------------------------------------------------------
           try
@@ -600,15 +545,15 @@ namespace BribeTia
             // This uses integer division, so 750 of 1000 bytes gives 75 and 999 of 1000 gives 99.
             // A BytesToWipe of zero throws here, and the catch then skips every label in this
             // block.
-            long bytesRemaining = (BytesWiped * 100) / BytesToWipe;
-            string currentKeyPath = SecsToYDHMS(BytesWiped);
-            string currentValueName = bytesRemaining.ToString() + "% " + "(" + currentKeyPath + ")";
-            var progressPercent = wiper.GetTotalPasses();
-            SetLabelText("lblPasses", progressPercent.ToString() + " pass(es)");
+            long percentWiped = (BytesWiped * 100) / BytesToWipe;
+            string wipedTime = SecsToYDHMS(BytesWiped);
+            string progressText = percentWiped.ToString() + "% " + "(" + wipedTime + ")";
+            var passes = wiper.GetTotalPasses();
+            SetLabelText("lblPasses", passes.ToString() + " pass(es)");
             SetLabelText("lblMethod", "Overwrite");
-            SetLabelText("lblProgress", currentValueName);
+            SetLabelText("lblProgress", progressText);
             SetLabelText("lblVerify", "Verified");
-            SetLabelText("lblProgress", currentValueName);
+            SetLabelText("lblProgress", progressText);
             // lblResult is set here only for a shortfall; when the sizes match, this block leaves
             // it unchanged.
             if (BytesToWipe != BytesWiped)
@@ -616,30 +561,23 @@ namespace BribeTia
               SetLabelText("lblResult", "Incomplete");
             }
 
-            // lastCheckedAt is refreshed just before the totals are logged, so the elapsed time
+            // finishedAt is refreshed just before the totals are logged, so the elapsed time
             // covers the whole run. The hh format shows only the hours within a day, so 25 hours
             // appears as 01.
-            TimeSpan elapsed = lastCheckedAt - startedAt;
-            string stagingPath = elapsed.ToString(@"hh\:mm\:ss");
-            SetLabelText("lblElapsed", stagingPath);
+            TimeSpan elapsed = finishedAt - startedAt;
+            string elapsedText = elapsed.ToString(@"hh\:mm\:ss");
+            SetLabelText("lblElapsed", elapsedText);
 
-            string finalPath = SecsToYDHMS((long)elapsed.TotalSeconds);
-            SetLabelText("lblTotalTime", finalPath);
+            string totalTime = SecsToYDHMS((long)elapsed.TotalSeconds);
+            SetLabelText("lblTotalTime", totalTime);
 
-            string secureName = BytesToWipe.ToString();
-            SetLabelText("lblTotalBytes", secureName);
+            string totalBytesText = BytesToWipe.ToString();
+            SetLabelText("lblTotalBytes", totalBytesText);
 
             // With 1,048,576 bytes and 512-byte sectors this gives 2048 sectors.
-            long fileLength = BytesToWipe / thirdAwaitTag;
-            SetLabelText("lblSectors", fileLength.ToString());
-            SetLabelText("lblBytesPerSector", thirdAwaitTag.ToString());
-
-            currentKeyPath = null;
-            currentValueName = null;
-            elapsed = default(TimeSpan);
-            stagingPath = null;
-            finalPath = null;
-            secureName = null;
+            long sectors = BytesToWipe / bytesPerSector;
+            SetLabelText("lblSectors", sectors.ToString());
+            SetLabelText("lblBytesPerSector", bytesPerSector.ToString());
           }
           catch {}
 
@@ -693,23 +631,18 @@ namespace BribeTia
             if (isFailed)
             {
               exitReason = "One or more items could not be wiped.";
-              System.Windows.Forms.DialogResult qe = TopMostMessageBox.Show(exitReason, Caption);
+              TopMostMessageBox.Show(exitReason, Caption);
             }
           }
-
-          pdfTitle = null;
-          scratchPath = null;
-          archivePath = null;
-          exitReason = null;
         }
         else
         {
           // Without SecureWipeCheckBox checked, sizes are not compared, so the result is only
           // cancelled or completed. A rendering failure here is swallowed, and the temporary file
           // is still deleted.
-          string renderedPath = "";
-          if (stopRequested) {renderedPath = "The wipe was cancelled.";}
-          else {renderedPath = "The wipe completed successfully.";}
+          string exitReason = "";
+          if (stopRequested) {exitReason = "The wipe was cancelled.";}
+          else {exitReason = "The wipe completed successfully.";}
 
           try
           {
@@ -720,13 +653,13 @@ namespace BribeTia
 
           try
           {
-            using (HTMLDocument previewDocument = new HTMLDocument(reportCopyPath))
+            using (HTMLDocument htmlDocument = new HTMLDocument(reportCopyPath))
             {
-              using (HtmlRenderer previewRenderer = new HtmlRenderer())
+              using (HtmlRenderer htmlRenderer = new HtmlRenderer())
               {
-                using (PdfDevice previewPdfDevice = new PdfDevice(reportOutputPath))
+                using (PdfDevice pdfDevice = new PdfDevice(reportOutputPath))
                 {
-                  previewRenderer.Render(previewPdfDevice, previewDocument);
+                  htmlRenderer.Render(pdfDevice, htmlDocument);
                 }
               }
             }
@@ -743,10 +676,8 @@ namespace BribeTia
 
           if (!UseSecureMode)
           {
-            TopMostMessageBox.Show(renderedPath, Caption);
+            TopMostMessageBox.Show(exitReason, Caption);
           }
-
-          renderedPath = null;
         }
 
         if (!UseSecureMode)
@@ -754,17 +685,16 @@ namespace BribeTia
           // Outside secure mode, the activity log in installDirectory is opened with Notepad.exe
           // and the PDF report with the program the system opens PDF files with, each only if it
           // exists.
-          string renderStatus = installDirectory + @"\BribeTia_Reports.log";
-          if (File.Exists(renderStatus))
+          string fileToOpen = installDirectory + @"\BribeTia_Reports.log";
+          if (File.Exists(fileToOpen))
           {
-            Process rb = Process.Start("Notepad.exe", renderStatus);
+            Process.Start("Notepad.exe", fileToOpen);
           }
-          renderStatus = reportOutputPath;
-          if (File.Exists(renderStatus))
+          fileToOpen = reportOutputPath;
+          if (File.Exists(fileToOpen))
           {
-            Process rd = Process.Start(renderStatus);
+            Process.Start(fileToOpen);
           }
-          renderStatus = null;
         }
 
         if (UseSecureMode)
@@ -773,15 +703,12 @@ namespace BribeTia
           // temporary file removed.
           wipeCompleted.Set();
         }
-
-        registryPath = null;
       }
       catch(Exception ex)
       {
         // Any exception that escapes the inner catches ends the run here, with its message shown
         // in a plain message box; secure mode's waiter is still signaled.
-        Exception caughtException = ex;
-        System.Windows.Forms.DialogResult dr = System.Windows.Forms.MessageBox.Show(caughtException.Message);
+        System.Windows.Forms.MessageBox.Show(ex.Message);
         if (UseSecureMode) {wipeCompleted.Set();}
       }
     }
