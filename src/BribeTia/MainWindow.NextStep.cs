@@ -52,7 +52,6 @@ namespace BribeTia
 				{
 					if(	listPhysicalDisks	)
 					{
-				      		int n =	driveComboBox.SelectedIndex;
 				      		string drive  =	driveComboBox.SelectedItem.ToString();
 				      		// An entry whose text contains this table string is refused with a
 				      		// message, and the wizard stays on this step.
@@ -104,7 +103,7 @@ namespace BribeTia
 				ListSelectedPath	=	selectedPaths;
 				for(int i =0; i < selectedPaths.Count ; i++)
 				{
-					int result  	=selectedEntries.Add(	selectedPaths[i].ToString()	);
+					selectedEntries.Add(	selectedPaths[i]	);
 					try{
 					   string item= selectedPaths[i].ToString();
 					   // Strips the source directory and one separator character to get a relative
@@ -226,7 +225,7 @@ namespace BribeTia
 					   	// One progress unit per selected entry, whether a file, folder or drive.
 					   	WipeProgress.Maximum	=	selectedEntries.Count;
 					   	FileWiper.WipeMethod wipeMethod;
-					   	string str1;
+					   	string methodArgument;
 					   	if(	selectedEntries.Count	== 0	)
 					   	{
 					      		string message 	= StringTable.GetString(7321);
@@ -367,12 +366,12 @@ namespace BribeTia
 					   	// either of two names is tried, and if it parses ignoring case, the combo
 					   	// is switched to it.
 					   	wipeMethod	=	FileWiper.WipeMethod.SinglePattern;
-					   	str1	=	ArgumentScanner.FindArgumentValue(	StringTable.GetString(7236)	,true	,	""	,	false	);
-					   	if(	str1 == ""	)
+					   	methodArgument	=	ArgumentScanner.FindArgumentValue(	StringTable.GetString(7236)	,true	,	""	,	false	);
+					   	if(	methodArgument == ""	)
 					   	{
-					   		str1	=	ArgumentScanner.FindArgumentValue(	StringTable.GetString(8935)	,true	,	""	,	false	);
+					   		methodArgument	=	ArgumentScanner.FindArgumentValue(	StringTable.GetString(8935)	,true	,	""	,	false	);
 					   	}
-					   	if(Enum.TryParse(str1,true,	out wipeMethod	))
+					   	if(Enum.TryParse(methodArgument,true,	out wipeMethod	))
 					   	{
 						   	ModeCombo.SelectedIndex	=	ToIndex(wipeMethod);
 						   	// Called directly so controls that depend on the mode refresh the same
@@ -412,7 +411,7 @@ namespace BribeTia
 						   		WriteReportValue(	StringTable.GetString(6671)	,	StringTable.GetString(9236)	);
 						   	string methodText=wiper.Method.ToString();
 						   	// One label per combo index, 19 in all.
-						   	string[] arry	=	{StringTable.GetString(9265),StringTable.GetString(9274)
+						   	string[] methodLabels	=	{StringTable.GetString(9265),StringTable.GetString(9274)
 						      		,StringTable.GetString(9287),StringTable.GetString(9320)
 						      	,StringTable.GetString(9347),StringTable.GetString(9374)
 						      	,StringTable.GetString(9407),StringTable.GetString(9452)
@@ -422,23 +421,23 @@ namespace BribeTia
 						      	,StringTable.GetString(9681),StringTable.GetString(9702)
 						      	,StringTable.GetString(9735),StringTable.GetString(9762)
 						      	,StringTable.GetString(9807)};
-						   	int jj	=	ModeCombo.SelectedIndex;
+						   	int methodIndex	=	ModeCombo.SelectedIndex;
 						      	string strMode=	string.Empty;
 						   	// Indexes 0 to 7, 8 to 15 and 16 and up each map to one group text.
 						   	// For example, index 10 gets the second group and the label at
 						   	// position 10. An index of -1 still gets the first group but uses the
 						   	// fallback texts below.
-						   	if(jj	<	8	)
+						   	if(methodIndex	<	8	)
 						      		strMode	=		StringTable.GetString(9834)	;
-						   	else if(	jj >=8 && jj <16	)
+						   	else if(	methodIndex >=8 && methodIndex <16	)
 						      		strMode	=		StringTable.GetString(9859)	;
 						   	else
 						    		strMode	=		StringTable.GetString(9890)	;
-						   	if(	jj >=0 && jj <arry.Length	)
+						   	if(	methodIndex >=0 && methodIndex <methodLabels.Length	)
 						   	{
-						      		string strTemp	=arry[jj];
-						      		temp	=	StringTable.GetString(9917)+strTemp;
-						      		methodText	= strTemp;
+						      		string methodLabel	=methodLabels[methodIndex];
+						      		temp	=	StringTable.GetString(9917)+methodLabel;
+						      		methodText	= methodLabel;
 						   		
 						   	}
 						   	else
@@ -492,7 +491,6 @@ namespace BribeTia
 						   	if(	listPhysicalDisks	)
 						   	{
 							   	wipeEntireDisk	=	true;
-				      				int n =	driveComboBox.SelectedIndex;
 				      				strDrive  =	driveComboBox.SelectedItem.ToString();
 							      		// Only the text before the first space is kept and used as
 							      		// the registry value name for this disk.

@@ -104,7 +104,7 @@ namespace BribeTia
             // Gives the node a placeholder child named Unknown, so it has a child before any real
             // entries are added.
             n.Nodes.Add("Unknown");
-            int i = RootNode.Nodes.Add(n);
+            RootNode.Nodes.Add(n);
 
             // Invoke runs ShowSourceTree on the UI thread and waits for it to finish.
             Invoke(new MethodInvoker(ShowSourceTree));
@@ -248,7 +248,7 @@ namespace BribeTia
                 // Lists only drives that are ready and are not network, RAM or no-root drives.
                 if (d.IsReady == true && d.DriveType != DriveType.Network && d.DriveType != DriveType.NoRootDirectory && d.DriveType != DriveType.Ram)
                 {
-                    int b = driveComboBox.Items.Add(d.Name);
+                    driveComboBox.Items.Add(d.Name);
                 }
             }
             // Selecting index 0 assumes at least one drive passed the filter above.

@@ -369,7 +369,7 @@ namespace BribeTia
 
                             filterTextBox.Enabled = true;
                         }
-                        bool loaded = LoadTargets();
+                        LoadTargets();
 
                     }
                 }
@@ -379,7 +379,7 @@ namespace BribeTia
                     // thread with the boxed step, where InvokeRequired is then false.
                     MainWindow.StepHandler d = new MainWindow.StepHandler(ApplyStep);
                     object[] objs = { step };
-                    object result = this.Invoke(d, objs);
+                    this.Invoke(d, objs);
                 }
             }
             catch (Exception) { }

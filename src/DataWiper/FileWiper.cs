@@ -299,8 +299,7 @@ namespace DataWiper
         /// </summary>
         public int GetTotalPasses()
         {
-            int passes = totalPasses;
-            return passes;
+            return totalPasses;
         }
         /// <summary>
         /// Only sets the flag. A running WritePass notices it after its next full buffer and
@@ -386,11 +385,9 @@ namespace DataWiper
                 // keeps BufferSize, and the last copy of the text can be cut short at the end.
                 if (this.useDataPadding && text.Length > 1)
                 {
-                    // The integer division happens before the cast, so h is the count of whole
-                    // copies that fit. With BufferSize 102400 and 7 text bytes, h is 14628 and i
-                    // becomes 102396.
-                    decimal h = (decimal)(BufferSize / textBytes.Length);
-                    int i = (int)System.Math.Abs(h) * textBytes.Length;
+                    // The integer division counts the whole copies that fit. With BufferSize
+                    // 102400 and 7 text bytes, that is 14628 copies and i becomes 102396.
+                    int i = BufferSize / textBytes.Length * textBytes.Length;
                     while (i < MinBufferSize) i = i + textBytes.Length; // don't make array too small
                     // If the text is longer than BufferSize, i starts at 0 and the loop above adds
                     // whole copies until it reaches MinBufferSize. For example, 300 text bytes
