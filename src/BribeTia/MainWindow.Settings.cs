@@ -373,8 +373,8 @@ namespace BribeTia
             // flag is true when any box is empty. For example, "a", "b" and "" leave flag true, so
             // the message branch runs.
             bool flag;
-            if(!(orderNumberTextBox.Text.ToString() == "") && !(emailTextBox.Text.ToString() == ""))
-                flag = companyTextBox.Text.ToString() == "";
+            if(!(orderNumberTextBox.Text == "") && !(emailTextBox.Text == ""))
+                flag = companyTextBox.Text == "";
             else
                 flag = true;
             if(flag)
@@ -386,9 +386,9 @@ namespace BribeTia
             }
             else
             {
-                string aa = orderNumberTextBox.Text.ToString();
-                string bb = emailTextBox.Text.ToString();
-                string cc = companyTextBox.Text.ToString();
+                string orderNumber = orderNumberTextBox.Text;
+                string email = emailTextBox.Text;
+                string company = companyTextBox.Text;
                 // OpenSubKey with true asks for write access. It returns null when the key path
                 // does not exist, and then nothing is written and no message is shown.
                 Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(registryKeyPath, true);
@@ -398,9 +398,9 @@ namespace BribeTia
                     // still closed and editCustomerCheckBox is still cleared below.
                     try
                     {
-                        registryKey.SetValue(StringTable.Get(6151), aa, Microsoft.Win32.RegistryValueKind.String);
-                        registryKey.SetValue(StringTable.Get(6158), bb, Microsoft.Win32.RegistryValueKind.String);
-                        registryKey.SetValue(StringTable.Get(6165), cc, Microsoft.Win32.RegistryValueKind.String);
+                        registryKey.SetValue(StringTable.Get(6151), orderNumber, Microsoft.Win32.RegistryValueKind.String);
+                        registryKey.SetValue(StringTable.Get(6158), email, Microsoft.Win32.RegistryValueKind.String);
+                        registryKey.SetValue(StringTable.Get(6165), company, Microsoft.Win32.RegistryValueKind.String);
                     }
                     catch { }
                     registryKey.Close();
