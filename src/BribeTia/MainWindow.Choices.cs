@@ -385,7 +385,6 @@ namespace BribeTia
                     }
                     catch { }
                 }
-                key.Close();
             }
         }
 

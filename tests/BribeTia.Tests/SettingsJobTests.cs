@@ -75,6 +75,7 @@ namespace BribeTia.Tests
                 Assert.Equal(new[] { StringTable.Get(25297) }, driver.Messages);
                 Assert.False(driver.Get<CheckBox>("editCustomerCheckBox").Checked);
                 Assert.All(boxes, box => Assert.False(box.Enabled));
+                driver.Get<CheckBox>("savePassesCheckBox").Checked = true;
                 // Made only now, so that its answerer cannot take the box raised by driver's window.
                 using (WindowDriver restarted = new WindowDriver())
                 {
