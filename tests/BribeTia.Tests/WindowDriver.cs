@@ -35,7 +35,7 @@ namespace BribeTia.Tests
         {
             Install = Path.Combine(Folder, "install") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Install);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "8785"), Install + "8785");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(WindowDriver).Assembly.Location), "8785"), Install + "8785");
             Set("installDirectory", Install);
             Set("registryKeyPath", RegistryKey);
             answerer = new Thread(AnswerModalBoxes) { IsBackground = true };
